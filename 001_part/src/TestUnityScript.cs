@@ -1,0 +1,36 @@
+/*
+ * Component that zero-fills a 100-element position array on Awake; Update computes a discarded
+ * local value each frame.
+ */
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public class TestUnityScript : MonoBehaviour
+{
+    
+    Vector3[] positions;
+    
+    public Transform target;
+
+    public virtual void Awake ()
+    {
+        positions = new Vector3[100];
+        for (var i = 0; i < (100); ++i)
+        {
+            // Assigns through a ref to each array slot.
+            ref var position = ref positions[i];
+            position = Vector3.zero;
+        }
+    }
+
+    public virtual void Update ()
+    {
+        var number = 2.3f;
+        number = number * (222);
+    }
+
+    public virtual void Main ()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Continue : Tutorial 
+{
+	public override void Awake()
+	{
+		base.Awake();
+	}
+}

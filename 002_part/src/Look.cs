@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class Look : MonoBehaviour 
+{
+	// Use this for initialization
+	void Start () 
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		float speed = 5f;
+		if (Input.GetKey(KeyCode.UpArrow))
+		{
+			transform.position += new Vector3(0f, speed, 0f);
+		}
+		if (Input.GetKey(KeyCode.DownArrow))
+		{
+			transform.position += new Vector3(0f, -speed, 0f);
+		}
+		if (Input.GetKey(KeyCode.RightArrow))
+		{
+			transform.position += new Vector3(speed, 0f, 0f);
+		}
+		if (Input.GetKey(KeyCode.LeftArrow))
+		{
+			transform.position += new Vector3(-speed, 0f, 0f);
+		}
+	}
+}

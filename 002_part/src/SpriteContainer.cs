@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class SpriteContainer : MonoBehaviour 
+{
+    public GameObject springGround;
+    public GameObject springBackground;
+    public GameObject summerGround;
+    public GameObject summerBackground;
+    public GameObject fallGround;
+    public GameObject fallBackground;
+    public GameObject winterGround;
+    public GameObject winterBackground;
+    private GameObject currentGround;
+    private GameObject currentBackground;
+    public float groundDepth = 10;
+    public float backgroundDepth = 12;
+
+    public GameObject CurrentGround
+    {
+        get { return currentGround; }
+        set { currentGround = value; }
+    }
+    public GameObject CurrentBackground
+    {
+        get { return currentBackground; }
+        set { currentBackground = value; }
+    }
+
+    // Use this for initialization
+    private void Start () 
+    {
+        int seasonIndex = Wrapper.Instance.CurrentLevel;
+
+        switch(seasonIndex)
+        {
+            case 0:
+                currentGround = this.summerGround;
+                currentBackground = this.summerBackground;
+            break;
+            case 1:
+                currentGround = this.springGround;
+                currentBackground = this.springBackground;
+            break;
+            case 2:
+                currentGround = this.fallGround;
+                currentBackground = this.fallBackground;
+            break;
+            case 3:
+                currentGround = this.winterGround;
+                currentBackground = this.winterBackground;
+            break;
+        }
+
+        GameObject groundHandle = (GameObject)Instantiate(currentGround, new Vector3(0, 0, groundDepth), Quaternion.identity);
+        groundHandle.transform.parent = transform;
+
+        GameObject backgroundHandle = (GameObject)Instantiate(currentBackground, new Vector3(0, 0, backgroundDepth), Quaternion.identity);
+        backgroundHandle.transform.parent = transform;
+    }
+}

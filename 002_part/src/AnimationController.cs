@@ -3,7 +3,7 @@ using UnityEngine;
 public class AnimationController : MonoBehaviour {
 
     internal tk2dSpineAnimation animation;
-    private NinjaType type;
+    private GlobalConfig.NINJA_TYPES type;
 
     public bool tutorial;
 
@@ -36,7 +36,7 @@ public class AnimationController : MonoBehaviour {
             animation = FindAnimation();
         }
 
-        if(type == NinjaType.Enemy) {
+        if(type == GlobalConfig.NINJA_TYPES.Enemy) {
             if ( !tutorial && !SpecialEffectsManager.Instance.b_doneSlashTimewarp)
             {
                 if(!animation.stop)

@@ -17,38 +17,38 @@ public class Armory : MonoBehaviour {
 	
 	}
 
-    public tk2dSprite AssignWeapon(NinjaType ninjaType)
+    public tk2dSprite AssignWeapon(GlobalConfig.NINJA_TYPES ninjaType)
     {
         tk2dSprite weapon = null;
         switch(ninjaType) {
-            case NinjaType.Basic:
+            case GlobalConfig.NINJA_TYPES.Basic:
                 weapon = bokken;
                 break;
-            case NinjaType.Katana:
+            case GlobalConfig.NINJA_TYPES.Katana:
                 weapon = katana;
                 break;
-            case NinjaType.Tessen:
+            case GlobalConfig.NINJA_TYPES.Tessen:
                 weapon = tessen;
                 break;
-            case NinjaType.Manriki:
+            case GlobalConfig.NINJA_TYPES.Manriki:
                 weapon = shortKatana;
                 break;
-            case NinjaType.Fukiya:
+            case GlobalConfig.NINJA_TYPES.Fukiya:
                 weapon = dartGun;
                 break;
-            case NinjaType.Shuriken:
+            case GlobalConfig.NINJA_TYPES.Shuriken:
                 weapon = shuriken;
                 break;
-            case NinjaType.Elite:
+            case GlobalConfig.NINJA_TYPES.Elite:
                 weapon = katana;
                 break;
-            case NinjaType.Bomber:
+            case GlobalConfig.NINJA_TYPES.Bomber:
                 weapon = bomb;
                 break;
-            case NinjaType.Enemy:
+            case GlobalConfig.NINJA_TYPES.Enemy:
                 weapon = katana;
                 break;
-            case NinjaType.Thief:
+            case GlobalConfig.NINJA_TYPES.Thief:
                 weapon = null;
                 break;
             default:

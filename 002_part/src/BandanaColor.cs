@@ -19,37 +19,37 @@ public class BandanaColor : BanadanaAnimator {
 
     internal void GetNinjaType()
     {
-        NinjaType type = (transform.parent.parent).GetComponent<SpawnNinjaSpine>().ninjaType;
+        GlobalConfig.NINJA_TYPES type = (transform.parent.parent).GetComponent<SpawnNinjaSpine>().ninjaType;
         switch (type)
         {
-            case NinjaType.Basic:
+            case GlobalConfig.NINJA_TYPES.Basic:
                 clipStart = "B";
                 break;
-            case NinjaType.Bomber:
+            case GlobalConfig.NINJA_TYPES.Bomber:
                 clipStart = "BO";
                 break;
-            case NinjaType.Katana:
+            case GlobalConfig.NINJA_TYPES.Katana:
                 clipStart = "K";
                 break;
-            case NinjaType.Tessen:
+            case GlobalConfig.NINJA_TYPES.Tessen:
                 clipStart = "T";
                 break;
-            case NinjaType.Manriki:
+            case GlobalConfig.NINJA_TYPES.Manriki:
                 clipStart = "M";
                 break;
-            case NinjaType.Fukiya:
+            case GlobalConfig.NINJA_TYPES.Fukiya:
                 clipStart = "F";
                 break;
-            case NinjaType.Shuriken:
+            case GlobalConfig.NINJA_TYPES.Shuriken:
                 clipStart = "S";
                 break;
-            case NinjaType.Elite:
+            case GlobalConfig.NINJA_TYPES.Elite:
                 clipStart = "E";
                 break;
-            case NinjaType.Thief:
+            case GlobalConfig.NINJA_TYPES.Thief:
                 clipStart = "TH";
                 break;
-            case NinjaType.Enemy:
+            case GlobalConfig.NINJA_TYPES.Enemy:
                 int level = GameObject.FindGameObjectWithTag("Global Wrapper").GetComponent<Wrapper>().CurrentLevel;
                 isEnemy = true;
                 switch(level) {

@@ -30,7 +30,7 @@ public class MethodLibrary : MonoBehaviour {
 		}
 	}
 	
-	internal IEnumerator coTweenTransformTo(Transform transform,float time,Vector3 toPos,Vector3 toScale,float toRotation)
+	internal IEnumerator coTweenTransformTo(Transform transform,float time,Vector3 toPos,Vector3 toScale,float toRotation = 0f)
 	{
 		tweenFinished = false;
 		

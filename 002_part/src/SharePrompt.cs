@@ -149,7 +149,7 @@ public class SharePrompt : MonoBehaviour {
 
     string GetLevelName()
     {
-        return Wrapper.Instance.CurrentGameMode == Wrapper.GameMode.Surrounded ? "Surrounded" : "Last Stand";
+        return Wrapper.Instance.CurrentGameMode == (int)GameMode.Surrounded ? "Surrounded" : "Last Stand";
     }
 
     public void AssignCooldown()

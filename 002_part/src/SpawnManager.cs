@@ -202,7 +202,7 @@ public class SpawnManager : MonoBehaviour
                                               Mathf.Sin(randomAngle) * v_spawnOffset.y);
             GameObject target = null;
             
-            if(Wrapper.Instance.CurrentGameMode == GameModes.SURVIVE)
+            if(Wrapper.Instance.CurrentGameMode == (int)GameMode.LastStand)
             {
                 spawnOffset.y = Mathf.Abs(spawnOffset.y);
             }

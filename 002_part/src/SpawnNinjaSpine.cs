@@ -5,7 +5,7 @@ public class SpawnNinjaSpine : MonoBehaviour {
     public GameObject ninjaSpine;
     GameObject other;
 
-    public NinjaType ninjaType;
+    public GlobalConfig.NINJA_TYPES ninjaType;
 
     private tk2dSpineSkeleton skeleton;
 

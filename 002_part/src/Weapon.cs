@@ -5,9 +5,9 @@ public class Weapon : MonoBehaviour {
 
     string prop = "prop";
 
-    NinjaType ninjaType;
+    GlobalConfig.NINJA_TYPES ninjaType;
 
-    internal NinjaType NinjaType {
+    internal GlobalConfig.NINJA_TYPES NinjaType {
         get { return ninjaType; }
         set { ninjaType = value; }
     }
@@ -26,7 +26,7 @@ public class Weapon : MonoBehaviour {
         weaponDepth = GlobalConfig.GC_Ninja_PosZ + depthOffset;
 	}
 
-    public void SpawnWeapon(NinjaType ninjaType) {
+    public void SpawnWeapon(GlobalConfig.NINJA_TYPES ninjaType) {
         enabled = true;
 
         this.ninjaType = ninjaType;
@@ -42,7 +42,7 @@ public class Weapon : MonoBehaviour {
         }
     }
 
-    public void SpawnWeapon(NinjaType ninjaType, float depth) {
+    public void SpawnWeapon(GlobalConfig.NINJA_TYPES ninjaType, float depth) {
         SpawnWeapon(ninjaType);
         this.weaponDepth = depth;
     }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum GestureState {Down, Hold, Up};

@@ -48,7 +48,7 @@ static class Scenes
 		Host.Reset();
 		if (!keepProgress)
 			Environment.SetEnvironmentVariable("PLAYER_PREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json"));
-		Host.Register("Splash", 0, () => { Persistent(); Basics(); });
+		Host.Register("Splash", 0, () => { Persistent(); Basics(); SplashScreen(); });
 		Host.Register("Menu", 1, () => { Basics(); MenuScene.Build(); });
 	}
 
@@ -72,6 +72,53 @@ static class Scenes
 	public static SFXController sfx;
 	public static BackgroundAudio music;
 	public static AudioLibrary audioLibrary;
+
+	public static Splash splash;
+
+	static GameObject Jumper(string name)
+	{
+		GameObject prefab = Host.Prefab(name);
+		prefab.AddComponent<tk2dSpineAnimation>();
+		Make.Box(prefab, 40, 40);
+		prefab.AddComponent<SplashMovement>();
+		return prefab;
+	}
+
+	static GameObject[] Points(string name, int count, float x, float y)
+	{
+		GameObject[] points = new GameObject[count];
+		for (int i = 0; i < count; i++)
+		{
+			points[i] = Make.Obj(name + i, null, x + 200 * i, y);
+			Make.Box(points[i], 20, 20);
+		}
+		return points;
+	}
+
+	/// <summary>The splash screen, tapped to go on, and the ninjas that jump across it.</summary>
+	public static void SplashScreen()
+	{
+		GameObject screen = Make.Obj("Splash", null, CenterX, CenterY, 5);
+		Make.Box(screen, 540, 960);
+		screen.AddComponent<tk2dUIItem>();
+		splash = screen.AddComponent<Splash>();
+
+		SplashManager jumps = Make.Add<SplashManager>("SplashManager");
+		jumps.largePrefab = Jumper("Large");
+		jumps.smallPrefab = Jumper("Small");
+		jumps.thiefPrefab = Jumper("Thief");
+		jumps.smallThiefPrefab = Jumper("SmallThief");
+		jumps.largeParentGameObject = Make.Obj("Large ninjas");
+		jumps.smallParentGameObject = Make.Obj("Small ninjas");
+		jumps.largeSpawnPoints = Points("LargeSpawn", 1, 0, 100);
+		jumps.smallSpawnPoints = Points("SmallSpawn", 1, 0, 300);
+		jumps.thiefSpawnPoints = Points("ThiefSpawn", 1, 0, 500);
+		jumps.smallThiefSpawnPoint = Points("SmallThiefSpawn", 1, 0, 700);
+		jumps.largePositions = Points("LargeTarget", 2, 200, 100);
+		jumps.smallPositions = Points("SmallTarget", 2, 200, 300);
+		jumps.thiefPositions = Points("ThiefTarget", 2, 200, 500);
+		jumps.smallThiefPositions = Points("SmallThiefTarget", 2, 200, 700);
+	}
 
 	/// <summary>The objects the Splash scene holds that live on through every level.</summary>
 	public static void Persistent()
@@ -126,6 +173,7 @@ static class MenuScene
 	public static Prompt prompt;
 	public static StoreContainer[] containers;
 	public static tk2dTextMesh disciplineText;
+	public static LeaderContainter board;
 
 	static StoreContainer Container(string name, GameObject parent, int contentID, int cost)
 	{
@@ -203,6 +251,24 @@ static class MenuScene
 		Settings wired = settings;
 		wired.backgroundSound.OnScroll += bar => wired.backgroundProgress.Value = bar.Value;
 		wired.SFXSound.OnScroll += bar => wired.SFXProgress.Value = bar.Value;
+
+		board = Make.Add<LeaderContainter>("Board", scroll.leaderboards.gameObject);
+		board.content = Make.Obj("Content", board.gameObject);
+		board.noInternet = Make.Obj("NoInternet", board.gameObject);
+		board.reconnect = Make.Button("Reconnect", board.noInternet);
+		board.modeChanger = new[] { Make.Button("ModeLeft", board.content), Make.Button("ModeRight", board.content) };
+		board.ranks = new tk2dTextMesh[5];
+		board.scores = new tk2dTextMesh[5];
+		for (int i = 0; i < 5; i++)
+		{
+			GameObject row = Make.Obj("Row" + i, board.content, 0, -100 * i);
+			board.ranks[i] = Make.Text("Rank", row);
+			board.scores[i] = Make.Text("Score", row);
+		}
+		board.playerEntryObject = Make.Text("PlayerEntry", board.content);
+		board.gameModeText = Make.Text("Mode", board.content);
+		board.serverPrefab = Host.Prefab("Server");
+		board.serverPrefab.AddComponent<NFWebConnector>();
 
 		store = scroll.store;
 		containers = new[]

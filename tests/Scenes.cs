@@ -1,6 +1,7 @@
 // Builds the game's scenes in code, as the scene files would hold them, for the tests.
 using System;
 using System.IO;
+using System.Linq;
 using StandIn;
 using UnityEngine;
 
@@ -174,6 +175,10 @@ static class MenuScene
 	public static StoreContainer[] containers;
 	public static tk2dTextMesh disciplineText;
 	public static LeaderContainter board;
+	public static InApp inApp;
+	public static tk2dUIItem signIn;
+	public static FacebookPrompt facebookPrompt;
+	public static FacebookImage picture;
 
 	static StoreContainer Container(string name, GameObject parent, int contentID, int cost)
 	{
@@ -289,7 +294,34 @@ static class MenuScene
 		tk2dUIItem tutorial = Make.Button("TutorialButton", null);
 		tutorial.gameObject.AddComponent<TutorialButton>();
 		scroll.tutorialButton = tutorial.gameObject;
-		scroll.inAppButton = Make.Button("InAppButton", null).gameObject;
+		tk2dUIItem inAppButton = Make.Button("InAppButton", null);
+		InAppToggle toggle = inAppButton.gameObject.AddComponent<InAppToggle>();
+		scroll.inAppButton = inAppButton.gameObject;
+		inApp = Make.Add<InApp>("InApp");
+		toggle.inAppObject = inApp.gameObject;
+		toggle.menuComponents = new[] { scrollObject };
+		inApp.bundle1 = Make.Button("Bundle1", inApp.gameObject);
+		inApp.bundle2 = Make.Button("Bundle2", inApp.gameObject);
+		inApp.bundle3 = Make.Button("Bundle3", inApp.gameObject);
+		inApp.cancel = Make.Button("Cancel", inApp.gameObject);
+		inApp.confirm = Make.Button("Confirm", inApp.gameObject);
+		inApp.bundles = new[] { inApp.bundle1, inApp.bundle2, inApp.bundle3 }.Select(b => b.gameObject.AddComponent<InAppButtonBehaviour>()).ToArray();
+
+		GameObject signInObject = Make.Obj("SignIn");
+		Make.Box(signInObject, 100, 50);
+		signIn = signInObject.AddComponent<tk2dUIItem>();
+		Make.Add<tk2dSprite>("Icon", signInObject);
+		Initialize initialize = signInObject.AddComponent<Initialize>();
+		initialize.facebookItem = FacebookItem.Instance;
+		facebookPrompt = Make.Add<FacebookPrompt>("FacebookPrompt");
+		facebookPrompt.gameObject.AddComponent<DescriptionLibrary>();
+		facebookPrompt.cancel = Make.Button("Cancel", facebookPrompt.gameObject);
+		facebookPrompt.confirm = Make.Button("Confirm", facebookPrompt.gameObject);
+		facebookPrompt.discipline = Make.Obj("PromptDiscipline", facebookPrompt.gameObject);
+		initialize.prompt = facebookPrompt.gameObject;
+		picture = Make.Add<FacebookImage>("Picture");
+		Make.Add<tk2dSprite>("Border1", picture.gameObject);
+		Make.Add<tk2dSprite>("Border2", picture.gameObject);
 
 		GameObject promptObject = Make.Obj("Prompt");
 		promptObject.tag = "Prompt";

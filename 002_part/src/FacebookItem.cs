@@ -104,7 +104,7 @@ public class FacebookItem : MonoBehaviour {
         friends = MethodLibrary.DeserializeJSONFriends(result.Text);
 
 
-        for (int i = 0; i < 20; i++) {
+        for (int i = 0; i < 20 && i < friends.Count; i++) {
             Dictionary<string, string> friend = MethodLibrary.GetFriend(friends, i);
 
             friendsList.Add(friend);

@@ -54,16 +54,21 @@ public class GameServer
 	{
 		while (listener.IsListening)
 		{
-			HttpListenerContext context;
-			try { context = listener.GetContext(); }
-			catch (Exception) { return; }
-			string reply;
-			lock (tables) reply = Answer(context.Request);
-			byte[] body = Encoding.UTF8.GetBytes(reply ?? "");
-			context.Response.StatusCode = reply == null ? 404 : 200;
-			context.Response.ContentType = "text/html";
-			context.Response.OutputStream.Write(body, 0, body.Length);
-			context.Response.Close();
+			try
+			{
+				HttpListenerContext context = listener.GetContext();
+				string reply;
+				lock (tables) reply = Answer(context.Request);
+				byte[] body = Encoding.UTF8.GetBytes(reply ?? "");
+				context.Response.StatusCode = reply == null ? 404 : 200;
+				context.Response.ContentType = "text/html";
+				context.Response.OutputStream.Write(body, 0, body.Length);
+				context.Response.Close();
+			}
+			catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException || e is IOException)
+			{
+				if (!listener.IsListening) return;
+			}
 		}
 	}
 

@@ -113,7 +113,7 @@ namespace StandIn
 			PointerMove(position);
 			Input.button = true;
 			pressedItem = ItemAt(position);
-			if (pressedItem != null) pressedItem.Press();
+			if (pressedItem != null) Guard(pressedItem.Press);
 		}
 
 		/// <summary>Lifts the pointer: the pressed item is released, and clicked when the pointer is still over it.</summary>
@@ -122,7 +122,7 @@ namespace StandIn
 			Input.button = false;
 			tk2dUIItem item = pressedItem;
 			pressedItem = null;
-			if (item != null) item.Release(ItemAt(Input.pointer) == item);
+			if (item != null) Guard(() => item.Release(ItemAt(Input.pointer) == item));
 		}
 
 		static tk2dUIItem ItemAt(Vector2 position)
@@ -138,8 +138,15 @@ namespace StandIn
 		/// <summary>Presses and releases a UI item, as a tap on it does.</summary>
 		public static void Click(tk2dUIItem item)
 		{
-			item.Press();
-			item.Release(true);
+			Guard(item.Press);
+			Guard(() => item.Release(true));
+		}
+
+		/// <summary>An exception in a script is logged and play goes on, as the engine does.</summary>
+		static void Guard(Action action)
+		{
+			try { action(); }
+			catch (Exception e) { Debug.LogException(e); }
 		}
 	}
 }

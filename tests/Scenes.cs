@@ -51,6 +51,7 @@ static class Scenes
 			Environment.SetEnvironmentVariable("PLAYER_PREFS_FILE", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json"));
 		Host.Register("Splash", 0, () => { Persistent(); Basics(); SplashScreen(); });
 		Host.Register("Menu", 1, () => { Basics(); MenuScene.Build(); });
+		PlayScene.Register();
 	}
 
 	/// <summary>What every scene holds: its camera and its tween library.</summary>

@@ -129,4 +129,70 @@ public class SocialTests : IDisposable
 		Assert.Equal(1, KeyLibrary.Instance.LoadInApp(0));
 		Assert.Equal(5000, KeyLibrary.Instance.LoadDiscipline());
 	}
+
+	static void GameOver(bool signIn)
+	{
+		Scenes.Restart();
+		Host.Load("Splash");
+		Host.Step();
+		Wrapper.Instance.connection = Wrapper.InternetConnection.Connected;
+		Host.Load("Menu");
+		Host.Step();
+		if (signIn) FacebookItem.Instance.Login();
+		Host.Load("Center");
+		Host.Step();
+		PlayScene.score.AddScore(3);
+		foreach (TempleUIITemReceiver building in new[] { PlayScene.mainHall, PlayScene.pagoda, PlayScene.trainingHall })
+			building.GetComponentInChildren<BuildingHealth>().health = 0;
+		Host.Run(0.5f);
+		Assert.True(PlayScene.gameCompleteObject.activeSelf);
+	}
+
+	[Fact]
+	public void InviteOnceADayAddsTheBonusAndSavesTheNextDate()
+	{
+		GameOver(signIn: true);
+		Assert.True(PlayScene.invite.GetComponent<tk2dUIItem>().enabled);
+		Assert.True(PlayScene.invite.transform.GetChild(0).gameObject.activeSelf);
+		int earned = PlayScene.score.DisciplineEarned;
+
+		Host.Click(PlayScene.invite.GetComponent<tk2dUIItem>());
+		Host.Step();
+		Assert.True(PlayScene.sharePrompt.gameObject.activeSelf);
+		Assert.True(PlayScene.sharePrompt.bonusText.gameObject.activeSelf);
+		Host.Click(PlayScene.sharePrompt.promptConfirm);
+		Assert.Contains(Host.Log, l => l.StartsWith("FB.AppRequest") && l.Contains("Try to beat my score of 300"));
+		Assert.Equal(earned + ScoreController.DISCIPLINE_BONUS, PlayScene.score.DisciplineEarned);
+		Assert.InRange(KeyLibrary.Instance.LoadInviteDate(), DateTime.Now.AddHours(23.9), DateTime.Now.AddHours(24));
+		Assert.False(PlayScene.sharePrompt.gameObject.activeSelf);
+
+		Host.Click(PlayScene.invite.GetComponent<tk2dUIItem>());
+		Host.Step();
+		Assert.True(PlayScene.sharePrompt.cooldownText.gameObject.activeSelf);
+		Assert.False(PlayScene.sharePrompt.bonusText.gameObject.activeSelf);
+		Assert.StartsWith("23:59:", PlayScene.sharePrompt.cooldownText.text);
+		Host.Click(PlayScene.sharePrompt.promptConfirm);
+		Assert.Equal(earned + ScoreController.DISCIPLINE_BONUS, PlayScene.score.DisciplineEarned);
+	}
+
+	[Fact]
+	public void ShareSendsAFeedPostWithTheScoreAndTheModeName()
+	{
+		GameOver(signIn: true);
+		Host.Click(PlayScene.share.GetComponent<tk2dUIItem>());
+		Host.Step();
+		Host.Click(PlayScene.sharePrompt.promptConfirm);
+		Assert.Contains(Host.Log, l => l.StartsWith("FB.Feed") && l.Contains("I got 300 points in Surrounded!"));
+	}
+
+	[Fact]
+	public void ShareAndInviteStayOffUntilSignedIn()
+	{
+		GameOver(signIn: false);
+		Assert.False(PlayScene.share.GetComponent<tk2dUIItem>().enabled);
+		Assert.False(PlayScene.invite.transform.GetChild(0).gameObject.activeSelf);
+		Host.Click(PlayScene.invite.GetComponent<tk2dUIItem>());
+		Host.Step();
+		Assert.False(PlayScene.sharePrompt.gameObject.activeSelf);
+	}
 }

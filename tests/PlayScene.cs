@@ -244,7 +244,8 @@ static class PlayScene
 			Make.Text("Count", button.gameObject).gameObject.AddComponent<PowerText>();
 		}
 		slashPower = powerButtons[2].gameObject.AddComponent<SlashTimeWarpManager>();
-		slashPower.g_ninjaToSpawn = prefabs[GlobalConfig.NINJA_TYPES.Basic];
+		slashPower.g_ninjaToSpawn = Ninja<Ninja>("Slasher", GlobalConfig.NINJA_TYPES.Katana, 400, vanish, smoke, bomb, slash);
+		slashPower.g_ninjaToSpawn.GetComponent<Ninja>().b_invulnerable = true;
 
 		showHide = Make.Add<ShowHidePowers>("ShowHidePowers");
 		showHide.powerObjects = new[] { powerButtons[0].gameObject, powerButtons[1].gameObject, powerButtons[2].gameObject };

@@ -298,6 +298,7 @@ static class PlayScene
 		overScore.gameCompleteController = complete;
 		overScore.scoreText = Make.Text("FinalScore", move.score);
 		overScore.highScoreText = Make.Text("NewHighScore", move.score);
+		overScore.highScoreText.gameObject.SetActive(false);
 		overScore.disciplineText = Make.Text("Discipline", move.score);
 
 		sharePrompt = Make.Add<SharePrompt>("SharePrompt");

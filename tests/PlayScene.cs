@@ -131,7 +131,8 @@ static class PlayScene
 
 	static tk2dSprite Sprite(string name) { GameObject p = Host.Prefab(name); return p.AddComponent<tk2dSprite>(); }
 
-	public static void Build()
+	/// <summary>What the play and tutorial scenes share: layers, gestures, the armory, bounds, effects and ninjas.</summary>
+	public static void Common()
 	{
 		Scenes.Basics();
 		ninjaLayer = Make.Obj("NinjaLayer");
@@ -188,6 +189,18 @@ static class PlayScene
 		Thrown(prefabs[GlobalConfig.NINJA_TYPES.Fukiya], 1);
 		Thrown(prefabs[GlobalConfig.NINJA_TYPES.Shuriken], 3);
 		PrefabManager.Instance.elitePrefab = prefabs[GlobalConfig.NINJA_TYPES.Elite];
+		slasher = Ninja<Ninja>("Slasher", GlobalConfig.NINJA_TYPES.Katana, 400, vanish, smoke, bomb, slash);
+		slasher.GetComponent<Ninja>().b_invulnerable = true;
+		tutorialNinja = Ninja<TutorialNinja>("TutorialNinja", GlobalConfig.NINJA_TYPES.Basic, 300, vanish, smoke, bomb, slash);
+		enemy = Ninja<Ninja>("Enemy", GlobalConfig.NINJA_TYPES.Enemy, 60, vanish, smoke, bomb, slash);
+		thief = Ninja<Thief>("Thief", GlobalConfig.NINJA_TYPES.Thief, 80, vanish, smoke, bomb, slash);
+	}
+
+	public static GameObject slasher, tutorialNinja, enemy, thief;
+
+	public static void Build()
+	{
+		Common();
 
 		selection = Make.Obj("NinjaSelection", null, 270, 600, -5);
 		NinjaSelectionChild selectionChild = selection.AddComponent<NinjaSelectionChild>();
@@ -219,10 +232,7 @@ static class PlayScene
 		spawner.v_spawnOffset = new Vector2(350, 550);
 		spawner.i_xExtent = 300;
 		spawner.i_yExtent = 500;
-		spawner.g_ninjaPrefabs = new GameObject[5];
-		for (int i = 0; i < 4; i++)
-			spawner.g_ninjaPrefabs[i] = Ninja<Ninja>("Enemy " + (Level)i, GlobalConfig.NINJA_TYPES.Enemy, 60, vanish, smoke, bomb, slash);
-		spawner.g_ninjaPrefabs[4] = Ninja<Thief>("Thief", GlobalConfig.NINJA_TYPES.Thief, 80, vanish, smoke, bomb, slash);
+		spawner.g_ninjaPrefabs = new[] { enemy, enemy, enemy, enemy, thief };
 
 		GameObject display = Host.Prefab("PowerDisplay");
 		PowerDisplay powerDisplay = display.AddComponent<PowerDisplay>();
@@ -244,8 +254,7 @@ static class PlayScene
 			Make.Text("Count", button.gameObject).gameObject.AddComponent<PowerText>();
 		}
 		slashPower = powerButtons[2].gameObject.AddComponent<SlashTimeWarpManager>();
-		slashPower.g_ninjaToSpawn = Ninja<Ninja>("Slasher", GlobalConfig.NINJA_TYPES.Katana, 400, vanish, smoke, bomb, slash);
-		slashPower.g_ninjaToSpawn.GetComponent<Ninja>().b_invulnerable = true;
+		slashPower.g_ninjaToSpawn = slasher;
 
 		showHide = Make.Add<ShowHidePowers>("ShowHidePowers");
 		showHide.powerObjects = new[] { powerButtons[0].gameObject, powerButtons[1].gameObject, powerButtons[2].gameObject };

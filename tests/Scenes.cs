@@ -52,6 +52,7 @@ static class Scenes
 		Host.Register("Splash", 0, () => { Persistent(); Basics(); SplashScreen(); });
 		Host.Register("Menu", 1, () => { Basics(); MenuScene.Build(); });
 		PlayScene.Register();
+		Host.Register("Tutorial", 4, TutorialScene.Build);
 	}
 
 	/// <summary>What every scene holds: its camera and its tween library.</summary>
@@ -176,6 +177,7 @@ static class MenuScene
 	public static StoreContainer[] containers;
 	public static tk2dTextMesh disciplineText;
 	public static LeaderContainter board;
+	public static BonusDiscipline bonus;
 	public static InApp inApp;
 	public static tk2dUIItem signIn;
 	public static FacebookPrompt facebookPrompt;
@@ -294,6 +296,7 @@ static class MenuScene
 		scroll.discipline = disciplineText.gameObject;
 		tk2dUIItem tutorial = Make.Button("TutorialButton", null);
 		tutorial.gameObject.AddComponent<TutorialButton>();
+		bonus = Make.Obj("BonusDiscipline", tutorial.gameObject).AddComponent<BonusDiscipline>();
 		scroll.tutorialButton = tutorial.gameObject;
 		tk2dUIItem inAppButton = Make.Button("InAppButton", null);
 		InAppToggle toggle = inAppButton.gameObject.AddComponent<InAppToggle>();

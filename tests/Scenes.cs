@@ -226,6 +226,7 @@ static class MenuScene
 		MapSelect maps = scroll.mapSelect;
 		maps.spring = MapButton("Spring", maps.gameObject);
 		maps.summer = MapButton("Default", maps.gameObject);
+		maps.summer.GetComponent<MapButtonInfo>().locked = false;
 		maps.fall = MapButton("Fall", maps.gameObject);
 		maps.winter = MapButton("Winter", maps.gameObject);
 

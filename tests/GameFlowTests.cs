@@ -8,13 +8,7 @@ public class GameFlowTests
 {
 	static void ScoreAndPause(int score)
 	{
-		Scenes.Restart();
-		Host.Load("Splash");
-		Host.Step();
-		KeyLibrary.Instance.SaveHighScore(100, 0);
-		Host.Load("Center");
-		PlayScene.spawner.f_waitTime = 1000;
-		Host.Step();
+		PlayTests.Play(saved: keys => keys.SaveHighScore(100, 0));
 		PlayScene.score.AddThiefScore(score);
 		Host.Step();
 		Host.Click(PlayScene.pause.pauseButton);
@@ -123,13 +117,7 @@ public class GameFlowTests
 	[Fact]
 	public void GameOverWithoutANewHighScorePlaysDefeatAndPlayAgainReloads()
 	{
-		Scenes.Restart();
-		Host.Load("Splash");
-		Host.Step();
-		KeyLibrary.Instance.SaveHighScore(100000, 0);
-		Host.Load("Center");
-		PlayScene.spawner.f_waitTime = 1000;
-		Host.Step();
+		PlayTests.Play(saved: keys => keys.SaveHighScore(100000, 0));
 		PlayScene.score.AddThiefScore(20);
 		DownAllBuildings();
 		Host.Run(0.5f);
@@ -145,14 +133,7 @@ public class GameFlowTests
 	[Fact]
 	public void TheChosenSeasonPicksLevelGroundTreesAndEnemyBandanas()
 	{
-		Scenes.Restart();
-		Host.Load("Splash");
-		Host.Step();
-		KeyLibrary.Instance.SaveLastSeason((int)Level.Winter);
-		Wrapper.Instance.CurrentLevel = (int)Level.Winter;
-		Host.Load("Center");
-		PlayScene.spawner.f_waitTime = 1000;
-		Host.Step();
+		PlayTests.Play(season: (int)Level.Winter, saved: keys => keys.SaveLastSeason((int)Level.Winter));
 		Assert.Equal("Winter Level(Clone)", PlayScene.level.transform.GetChild(0).name);
 		Assert.Equal(new[] { "Winter Ground(Clone)", "Winter Background(Clone)" }, Enumerable.Range(0, 2).Select(i => PlayScene.ground.transform.GetChild(i).name));
 		Assert.StartsWith("Winter Tree 0", PlayScene.tree.GetComponent<tk2dSprite>().CurrentSprite.name);

@@ -9,12 +9,14 @@ public class PlayTests
 {
 	public static readonly Vector2 MainHall = new Vector2(270, 480);
 
-	/// <summary>Splash, then the play level; waves sets the spawner up before its first frame, else it is held back.</summary>
-	public static void Play(string level = "Center", System.Action<SpawnManager> waves = null, int season = 0)
+	/// <summary>Splash (where saved may save progress first), then the play level; waves sets the spawner up
+	/// before its first frame, else it is held back.</summary>
+	public static void Play(string level = "Center", System.Action<SpawnManager> waves = null, int season = 0, System.Action<KeyLibrary> saved = null)
 	{
 		Scenes.Restart();
 		Host.Load("Splash");
 		Host.Step();
+		if (saved != null) saved(KeyLibrary.Instance);
 		Wrapper.Instance.CurrentGameMode = level == "Center" ? 0 : 1;
 		Wrapper.Instance.CurrentLevel = season;
 		Host.Load(level);

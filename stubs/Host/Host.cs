@@ -69,18 +69,19 @@ namespace StandIn
 
 		public static void Step(float deltaTime = Frame) { Engine.Step(deltaTime); }
 
+		/// <summary>Steps frames for that much game time, or until the game quits.</summary>
 		public static void Run(float seconds)
 		{
-			for (float t = 0; t < seconds - 1e-4f; t += Frame) Step();
+			for (float t = 0; t < seconds - 1e-4f && !Application.quit; t += Frame) Step();
 		}
 
-		/// <summary>Steps frames until done() holds or the game time runs out; web replies are awaited in real time.</summary>
+		/// <summary>Steps frames until done() holds, the game quits or the game time runs out; web replies are awaited in real time.</summary>
 		public static bool RunUntil(Func<bool> done, float maxSeconds = 30)
 		{
 			DateTime wallLimit = DateTime.UtcNow.AddSeconds(20);
 			for (float t = 0; t < maxSeconds; t += Frame)
 			{
-				if (done()) return true;
+				if (done() || Application.quit) break;
 				Step();
 				if (Engine.coroutines.Exists(c => c.waitingOn is WWW && !((WWW)c.waitingOn).isDone))
 				{

@@ -288,7 +288,6 @@ namespace UnityEngine
 					if (request != null && !request.isDone) continue;
 					Advance(c);
 				}
-				Each("LateUpdate", true);
 			}
 			finally
 			{

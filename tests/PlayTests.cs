@@ -40,10 +40,10 @@ public class PlayTests
 		return enemy;
 	}
 
-	/// <summary>A flick on a building: down, a short drag, up.</summary>
-	public static void Flick(Vector2 from, Vector2 direction)
+	/// <summary>A flick on a building, with the mouse or a finger: down, a short drag, up.</summary>
+	public static void Flick(Vector2 from, Vector2 direction, bool touch = false)
 	{
-		Host.PointerDown(from);
+		Host.PointerDown(from, touch);
 		Host.Step();
 		Host.PointerMove(from + direction * 100);
 		Host.Step();
@@ -92,7 +92,7 @@ public class PlayTests
 		Ninja near = Enemy(270, 650), far = Enemy(270, 900);
 		Flick(MainHall, new Vector2(0, 1));
 		Host.Run(0.1f);
-		Flick(MainHall, new Vector2(0, 1));
+		Flick(MainHall, new Vector2(0, 1), touch: true);
 		Assert.True(Host.RunUntil(() => !near && !far, 5));
 
 		Assert.Equal(100 + 200, PlayScene.score.CurrentScore);

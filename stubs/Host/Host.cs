@@ -28,6 +28,7 @@ namespace StandIn
 			Input.button = Input.buttonLastFrame = false;
 			Input.touchList.Clear();
 			pressedItem = null;
+			touching = false;
 			FB.Reset();
 			Unibiller.Reset();
 		}
@@ -106,13 +107,21 @@ namespace StandIn
 			Step();
 		}
 
-		public static void PointerMove(Vector2 position) { Input.pointer = new Vector3(position.x, position.y, 0); }
+		static bool touching;
 
-		/// <summary>Puts the pointer down: the UI item under it, if any, is pressed.</summary>
-		public static void PointerDown(Vector2 position)
+		/// <summary>Moves the pointer: the mouse, or the finger while one touches.</summary>
+		public static void PointerMove(Vector2 position)
 		{
+			Input.pointer = new Vector3(position.x, position.y, 0);
+			if (touching) Input.touchList = new List<Touch> { new Touch { fingerId = 0, position = position } };
+		}
+
+		/// <summary>Puts the pointer down, the mouse button or a finger: the UI item under it, if any, is pressed.</summary>
+		public static void PointerDown(Vector2 position, bool touch = false)
+		{
+			touching = touch;
 			PointerMove(position);
-			Input.button = true;
+			Input.button = !touch;
 			pressedItem = ItemAt(position);
 			if (pressedItem != null) Guard(pressedItem.Press);
 		}
@@ -121,6 +130,8 @@ namespace StandIn
 		public static void PointerUp()
 		{
 			Input.button = false;
+			Input.touchList.Clear();
+			touching = false;
 			tk2dUIItem item = pressedItem;
 			pressedItem = null;
 			if (item != null) Guard(() => item.Release(ItemAt(Input.pointer) == item));

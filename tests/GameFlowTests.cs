@@ -137,6 +137,9 @@ public class GameFlowTests
 		Assert.Equal("Winter Level(Clone)", PlayScene.level.transform.GetChild(0).name);
 		Assert.Equal(new[] { "Winter Ground(Clone)", "Winter Background(Clone)" }, Enumerable.Range(0, 2).Select(i => PlayScene.ground.transform.GetChild(i).name));
 		Assert.StartsWith("Winter Tree 0", PlayScene.tree.GetComponent<tk2dSprite>().CurrentSprite.name);
+		Host.Run(6);
+		Assert.InRange(PlayScene.tree.transform.position.x, 700, 800);
+		Assert.InRange(PlayScene.tree.transform.position.y, 760, 780);
 		Ninja enemy = PlayTests.Enemy(270, 900);
 		Host.Step();
 		Assert.StartsWith("E_W", enemy.GetComponentInChildren<BandanaColor>().animator.CurrentClip.name);

@@ -67,13 +67,13 @@ public class MenuTests
 		var buttons = new[] { scroll.mainMenu.start, scroll.mainMenu.leaderboard, scroll.mainMenu.stats, scroll.mainMenu.settings, scroll.mainMenu.credits };
 		var menus = new MenuBehaviour[] { scroll.gameMenu, scroll.leaderboards, scroll.stats, scroll.settings, scroll.credits };
 		var states = new[] { Scroll.MenuState.GameMenu, Scroll.MenuState.Leaderboards, Scroll.MenuState.Stats, Scroll.MenuState.Settings, Scroll.MenuState.Credits };
-		tk2dUIItem back = scroll.GetComponentsInChildren().First();
+		tk2dUIItem back = scroll.BackButtons().First();
 		for (int i = 0; i < buttons.Length; i++)
 		{
 			Host.Click(buttons[i]);
 			Host.Run(0.6f);
 			Assert.Equal(states[i], scroll.menuState);
-			Assert.Equal(new[] { menus[i] }, scroll.GetComponentsInChildren<MenuBehaviour>().Where(m => m.gameObject.activeSelf && !(m is MainMenu)));
+			Assert.Equal(new[] { menus[i] }, scroll.ChildComponents<MenuBehaviour>().Where(m => m.gameObject.activeSelf && !(m is MainMenu)));
 			Assert.Equal(new Vector3(-2000, 30, 10), scroll.transform.localPosition);
 			Assert.Equal(i == 0 || i == 2, scroll.discipline.activeSelf);
 			Assert.Equal(i == 0, scroll.tutorialButton.activeSelf);
@@ -88,7 +88,7 @@ public class MenuTests
 		Assert.True(scroll.inAppButton.activeSelf);
 		Assert.False(scroll.tutorialButton.activeSelf);
 		Assert.Equal(new Vector3(-4000, 30, 10), scroll.transform.localPosition);
-		Host.Click(scroll.GetComponentsInChildren().Last());
+		Host.Click(scroll.BackButtons().Last());
 		Host.Run(0.6f);
 		Assert.Equal(Scroll.MenuState.GameMenu, scroll.menuState);
 		Assert.True(scroll.gameMenu.gameObject.activeSelf);
@@ -236,14 +236,14 @@ public class MenuTests
 	}
 }
 
-static class BackButtons
+static class ScrollChildren
 {
-	public static tk2dUIItem[] GetComponentsInChildren(this Scroll scroll)
+	public static tk2dUIItem[] BackButtons(this Scroll scroll)
 	{
-		return Enumerable.Range(0, scroll.transform.childCount).Select(i => scroll.transform.GetChild(i).GetComponent<BackButton>()).Where(b => b != null).Select(b => b.GetComponent<tk2dUIItem>()).ToArray();
+		return scroll.ChildComponents<BackButton>().Select(b => b.GetComponent<tk2dUIItem>()).ToArray();
 	}
 
-	public static T[] GetComponentsInChildren<T>(this Scroll scroll) where T : Component
+	public static T[] ChildComponents<T>(this Scroll scroll) where T : Component
 	{
 		return Enumerable.Range(0, scroll.transform.childCount).Select(i => scroll.transform.GetChild(i).GetComponent<T>()).Where(b => b != null).ToArray();
 	}

@@ -107,7 +107,7 @@ namespace UnityEngine
 				if (go.transform.parent == null) Sync(go);
 		}
 
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+		internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<object, object> map = new Dictionary<object, object>();
@@ -152,9 +152,8 @@ namespace UnityEngine
 				}
 				copy = (GameObject)map[source];
 				copy.name = source.name + "(Clone)";
-				if (position.HasValue) copy.transform.localPos = position.Value;
-				else copy.transform.localPos = source.transform.position;
-				copy.transform.localRot = rotation ?? source.transform.rotation;
+				copy.transform.localPos = position;
+				copy.transform.localRot = rotation;
 			}
 			finally
 			{

@@ -84,6 +84,17 @@ public class GameFlowTests
 			building.GetComponentInChildren<BuildingHealth>().health = 0;
 	}
 
+	/// <summary>Steps into the game over: its clip plays once, and the over music starts after the delay.</summary>
+	static void GameOverMusic(AudioClip clip, float delay)
+	{
+		AudioSource over = GameAudio.Instance.GetComponents<AudioSource>()[1];
+		Assert.True(Host.RunUntil(() => over.isPlaying, 1));
+		float scheduled = Time.time;
+		Assert.True(Host.RunUntil(() => over.time > 0, 10));
+		Assert.InRange(Time.time - scheduled, delay, delay + 0.05f);
+		Assert.Single(Scenes.sfx.GetComponents<AudioSource>(), s => s.clip == clip);
+	}
+
 	[Fact]
 	public void AllBuildingsDownEndsTheGameWithScoreDisciplineAndANewHighScore()
 	{
@@ -95,7 +106,7 @@ public class GameFlowTests
 		Host.Run(0.5f);
 		Assert.False(PlayScene.complete.gameComplete);
 		DownAllBuildings();
-		Host.Run(0.5f);
+		GameOverMusic(Scenes.audioLibrary.victory, 7.2f);
 		Assert.True(PlayScene.complete.gameComplete);
 		Assert.True(PlayScene.gameCompleteObject.activeSelf);
 		Assert.False(PlayScene.powers.gameObject.activeSelf);
@@ -107,7 +118,6 @@ public class GameFlowTests
 		Assert.Equal("X3", PlayScene.overScore.disciplineText.text);
 		Assert.True(PlayScene.overScore.highScoreText.gameObject.activeSelf);
 		Assert.Equal(3500, KeyLibrary.Instance.LoadHighScore(0));
-		Assert.Contains(Scenes.sfx.GetComponents<AudioSource>(), s => s.clip == Scenes.audioLibrary.victory);
 
 		Host.Click(PlayScene.complete.mainMenu);
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Menu", 3));
@@ -120,9 +130,8 @@ public class GameFlowTests
 		PlayTests.Play(saved: keys => keys.SaveHighScore(100000, 0));
 		PlayScene.score.AddThiefScore(20);
 		DownAllBuildings();
-		Host.Run(0.5f);
+		GameOverMusic(Scenes.audioLibrary.defeat, 5.8f);
 		Assert.False(PlayScene.overScore.highScoreText.gameObject.activeSelf);
-		Assert.Contains(Scenes.sfx.GetComponents<AudioSource>(), s => s.clip == Scenes.audioLibrary.defeat);
 		GameCompleteController before = PlayScene.complete;
 		Host.Click(PlayScene.complete.playAgain);
 		Assert.True(Host.RunUntil(() => !before, 3));
@@ -158,6 +167,7 @@ public class GameFlowTests
 		PlayScene.spawner.f_waitTime = 1000;
 		Host.Run(1);
 		Assert.False(menuMusic.isPlaying);
+		Assert.Equal(0, menuMusic.volume);
 		AudioSource[] game = GameAudio.Instance.GetComponents<AudioSource>();
 		Assert.Equal(Scenes.audioLibrary.slowInto, game[0].clip);
 		Host.Run(2.1f);

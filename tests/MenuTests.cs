@@ -180,6 +180,8 @@ public class MenuTests
 		Host.Step();
 		Assert.Equal(0.5f, MenuScene.scroll.settings.backgroundSound.Value);
 		Assert.Equal(0.25f, MenuScene.scroll.settings.SFXSound.Value);
+		Assert.Equal(0.5f, MenuScene.scroll.settings.backgroundProgress.Value);
+		Assert.Equal(0.25f, MenuScene.scroll.settings.SFXProgress.Value);
 	}
 
 	[Fact]

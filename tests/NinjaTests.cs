@@ -92,7 +92,7 @@ public class NinjaTests
 	}
 
 	[Fact]
-	public void RangedNinjasThrowAtEnemiesInSight()
+	public void RangedNinjasThrowAtEnemiesInSightAndFukiyaTurnsToItsTarget()
 	{
 		PlayTests.Play();
 		foreach (GlobalConfig.NINJA_TYPES type in new[] { GlobalConfig.NINJA_TYPES.Shuriken, GlobalConfig.NINJA_TYPES.Fukiya })
@@ -103,6 +103,13 @@ public class NinjaTests
 			Assert.True(thrower.transform.position.y < 650);
 			Host.Run(2);
 		}
+
+		Ninja aside = PlayTests.Enemy(440, 680);
+		Ninja fukiya = Send(GlobalConfig.NINJA_TYPES.Fukiya);
+		SpecialWeapon dart = Enumerable.Range(0, fukiya.transform.childCount).Select(i => fukiya.transform.GetChild(i).GetComponent<SpecialWeapon>()).Single(w => w != null);
+		Assert.True(Host.RunUntil(() => dart.gameObject.activeSelf, 2));
+		Assert.True(Host.RunUntil(() => !dart, 2));
+		Assert.Equal(0, aside.i_enemyHealth);
 	}
 
 	[Fact]

@@ -257,9 +257,8 @@ static class MenuScene
 		settings.backgroundProgress = Make.Add<tk2dUIProgressBar>("MusicBar", settings.gameObject);
 		settings.SFXSound = Make.Add<tk2dUIScrollbar>("EffectsSlider", settings.gameObject);
 		settings.SFXProgress = Make.Add<tk2dUIProgressBar>("EffectsBar", settings.gameObject);
-		Settings wired = settings;
-		wired.backgroundSound.OnScroll += bar => wired.backgroundProgress.Value = bar.Value;
-		wired.SFXSound.OnScroll += bar => wired.SFXProgress.Value = bar.Value;
+		settings.backgroundSound.highlightProgressBar = settings.backgroundProgress;
+		settings.SFXSound.highlightProgressBar = settings.SFXProgress;
 
 		board = Make.Add<LeaderContainter>("Board", scroll.leaderboards.gameObject);
 		board.content = Make.Obj("Content", board.gameObject);

@@ -148,10 +148,12 @@ public class tk2dUIItem : MonoBehaviour
 
 public class tk2dUITweenItem : MonoBehaviour { }
 
-/// <summary>A scrollbar whose value the host drags; OnScroll tells the scene.</summary>
+/// <summary>A scrollbar whose value the host drags; OnScroll tells the scene. Its highlight
+/// progress bar, when set, is kept at its value.</summary>
 public class tk2dUIScrollbar : MonoBehaviour
 {
 	[SerializeField] float percent;
+	public tk2dUIProgressBar highlightProgressBar;
 	public event Action<tk2dUIScrollbar> OnScroll;
 
 	public float Value
@@ -159,12 +161,16 @@ public class tk2dUIScrollbar : MonoBehaviour
 		get { return percent; }
 		set
 		{
-			percent = Mathf.Clamp01(value);
+			SetScrollPercentWithoutEvent(value);
 			if (OnScroll != null) OnScroll(this);
 		}
 	}
 
-	public void SetScrollPercentWithoutEvent(float newScrollPercent) { percent = Mathf.Clamp01(newScrollPercent); }
+	public void SetScrollPercentWithoutEvent(float newScrollPercent)
+	{
+		percent = Mathf.Clamp01(newScrollPercent);
+		if (highlightProgressBar != null) highlightProgressBar.Value = percent;
+	}
 }
 
 public class tk2dUIProgressBar : MonoBehaviour

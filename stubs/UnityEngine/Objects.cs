@@ -246,7 +246,11 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return parentTransform == null ? localRot : parentTransform.rotation * localRot; }
-			set { localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
+			set
+			{
+				value = Quaternion.Normalized(value);
+				localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
+			}
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }

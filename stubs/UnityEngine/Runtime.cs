@@ -181,20 +181,32 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Plays nothing aloud; it keeps time so isPlaying holds until the clip's length has passed.</summary>
+	/// <summary>Plays nothing aloud; it keeps time so isPlaying holds from Play or PlayDelayed until the
+	/// clip's length has passed, and time tells the position in the clip (0 while a delay runs).</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1;
 		public bool loop;
-		float startedAt = -1, pausedAt = -1;
+		float level = 1, startedAt = -1, pausedAt = -1;
+
+		public float volume { get { return level; } set { level = Mathf.Clamp01(value); } }
 
 		public bool isPlaying
 		{
 			get
 			{
-				if (startedAt < 0 || pausedAt >= 0 || clip == null || Time.time < startedAt) return false;
+				if (startedAt < 0 || pausedAt >= 0 || clip == null) return false;
 				return loop || Time.time - startedAt < clip.length;
+			}
+		}
+
+		public float time
+		{
+			get
+			{
+				if (startedAt < 0 || clip == null || clip.length <= 0) return 0;
+				float played = Math.Max(0, (pausedAt >= 0 ? pausedAt : Time.time) - startedAt);
+				return loop ? played % clip.length : Math.Min(played, clip.length);
 			}
 		}
 

@@ -59,6 +59,18 @@ public class StoreTests
 		Assert.Equal(400, Wrapper.Instance.Discipline);
 		Assert.Equal(0, Wrapper.Instance.unlockedLevels[0]);
 		Assert.True(prompt.canAfford.transform.GetChild(0).gameObject.activeSelf);
+		Host.Run(4);
+
+		Host.Click(UnlockButton(timeWarp));
+		Host.Step();
+		Host.Click(prompt.increase);
+		Host.Step();
+		Assert.Equal("X600", prompt.priceText.text);
+		Host.Click(prompt.confirm);
+		Host.Step();
+		Assert.Equal(400, Wrapper.Instance.Discipline);
+		Assert.Equal(2, Wrapper.Instance.unlockedPowers[0]);
+		Assert.True(prompt.canAfford.transform.GetChild(0).gameObject.activeSelf);
 
 		Assert.Equal(400, KeyLibrary.Instance.LoadDiscipline());
 		Assert.Equal(1, KeyLibrary.Instance.LoadNinjasUnlocks(0));

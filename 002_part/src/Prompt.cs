@@ -57,6 +57,7 @@ public class Prompt : MonoBehaviour {
                         if (amount >= 1)
                         {
                             int i = container.contentID - 100;
+                            totalCost = container.cost * amount;
                             priceText.text = "X" + (container.cost * amount).ToString();
                             priceText.Commit();
 
@@ -125,6 +126,7 @@ public class Prompt : MonoBehaviour {
         }
         priceText.text = "X" + container.cost.ToString();
         priceText.Commit();
+        totalCost = container.cost;
 
         if (confirmText.gameObject.activeSelf)
         {
@@ -170,7 +172,7 @@ public class Prompt : MonoBehaviour {
                     gameObject.SetActive(false);
                 break;
             case ConfirmState.Store:
-                if (container.CanAfford && !container.Unlocked)
+                if (container.CanAfford && Wrapper.Instance.Discipline >= totalCost && !container.Unlocked)
                 {
                     bool notEnoughUpgrades = Wrapper.Instance.PurchaseContent(container.contentID, container.cost, amount);
 

@@ -131,6 +131,7 @@ public class MenuTests
 		Host.Run(0.6f);
 		Assert.Equal((int)GameMode.LastStand, Wrapper.Instance.CurrentGameMode);
 		Assert.Equal(Scroll.MenuState.MapSelect, scroll.menuState);
+		Assert.Equal("Last Stand", MenuScene.modeTitle.text);
 		Host.Click(scroll.mapSelect.fall);
 		Host.Run(1.2f);
 		Assert.Equal("Menu", Application.loadedLevelName);
@@ -150,6 +151,7 @@ public class MenuTests
 		Host.Click(MenuScene.scroll.gameMenu.center);
 		Host.Run(0.6f);
 		Assert.Equal((int)GameMode.Surrounded, Wrapper.Instance.CurrentGameMode);
+		Assert.Equal("Surrounded", MenuScene.modeTitle.text);
 		Host.Click(MenuScene.scroll.mapSelect.summer);
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Center", 3));
 	}

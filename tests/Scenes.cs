@@ -175,7 +175,7 @@ static class MenuScene
 	public static Store store;
 	public static Prompt prompt;
 	public static StoreContainer[] containers;
-	public static tk2dTextMesh disciplineText;
+	public static tk2dTextMesh disciplineText, modeTitle;
 	public static LeaderContainter board;
 	public static BonusDiscipline bonus;
 	public static InApp inApp;
@@ -229,6 +229,8 @@ static class MenuScene
 		maps.summer.GetComponent<MapButtonInfo>().locked = false;
 		maps.fall = MapButton("Fall", maps.gameObject);
 		maps.winter = MapButton("Winter", maps.gameObject);
+		modeTitle = Make.Text("Title", maps.gameObject);
+		modeTitle.gameObject.AddComponent<GameModeDisplay>();
 
 		Stats stats = scroll.stats;
 		stats.centerHighScore = Make.Text("CenterHighScore", stats.gameObject);

@@ -118,6 +118,13 @@ static class PlayScene
 		TempleUIITemReceiver receiver = building.AddComponent<TempleUIITemReceiver>();
 		receiver.b_isMainHall = tag == "MainHall";
 		receiver.g_ninjaSelectionMenu = selection;
+		NinjaPrefabs(receiver);
+		return receiver;
+	}
+
+	/// <summary>Every ninja prefab on a building that sends them.</summary>
+	public static void NinjaPrefabs(TempleUIITemReceiver receiver)
+	{
 		receiver.g_prefab_basic = prefabs[GlobalConfig.NINJA_TYPES.Basic];
 		receiver.g_prefab_katana = prefabs[GlobalConfig.NINJA_TYPES.Katana];
 		receiver.g_prefab_tessen = prefabs[GlobalConfig.NINJA_TYPES.Tessen];
@@ -126,7 +133,6 @@ static class PlayScene
 		receiver.g_prefab_fukiya = prefabs[GlobalConfig.NINJA_TYPES.Fukiya];
 		receiver.g_prefab_shuriken = prefabs[GlobalConfig.NINJA_TYPES.Shuriken];
 		receiver.g_prefab_elite = prefabs[GlobalConfig.NINJA_TYPES.Elite];
-		return receiver;
 	}
 
 	static tk2dSprite Sprite(string name) { GameObject p = Host.Prefab(name); return p.AddComponent<tk2dSprite>(); }
@@ -193,6 +199,14 @@ static class PlayScene
 		slasher.GetComponent<Ninja>().b_invulnerable = true;
 		tutorialNinja = Ninja<TutorialNinja>("TutorialNinja", GlobalConfig.NINJA_TYPES.Basic, 300, vanish, smoke, bomb, slash);
 		enemy = Ninja<Ninja>("Enemy", GlobalConfig.NINJA_TYPES.Enemy, 60, vanish, smoke, bomb, slash);
+		GameObject arrow = Host.Prefab("Arrow");
+		arrow.AddComponent<tk2dSprite>();
+		Arrow arrowScript = arrow.AddComponent<Arrow>();
+		arrowScript.xBounds = new Vector2(0, 540);
+		arrowScript.yBounds = new Vector2(0, 960);
+		Make.Text("Text", arrow);
+		enemy.AddComponent<NinjaFinder>().arrow = arrow;
+		tutorialNinja.AddComponent<TutorialArrow>().arrow = arrow;
 		thief = Ninja<Thief>("Thief", GlobalConfig.NINJA_TYPES.Thief, 80, vanish, smoke, bomb, slash);
 	}
 

@@ -64,6 +64,27 @@ public class PlayTests
 		Assert.Equal("Wave\n1", wave.text);
 		Host.Run(2);
 		Assert.NotEmpty(Enemies());
+		Arrow[] arrows = (Arrow[])Object.FindObjectsOfType(typeof(Arrow));
+		Assert.All(Enemies().Where(e => !(e is Thief)), e => Assert.Contains(arrows, a => a.target == e.gameObject));
+
+		Ninja above = Enemy(400, 1300, 2);
+		Host.Step();
+		Host.Step();
+		Arrow arrow = ((Arrow[])Object.FindObjectsOfType(typeof(Arrow))).Single(a => a.target == above.gameObject);
+		tk2dTextMesh health = arrow.GetComponentInChildren<tk2dTextMesh>();
+		Assert.Equal(960, arrow.transform.position.y);
+		Assert.Equal(above.transform.position.x, arrow.transform.position.x, 2);
+		Assert.Equal("2", health.text);
+		float x = arrow.transform.position.x;
+		Host.Run(1);
+		Assert.Equal(960, arrow.transform.position.y);
+		Assert.Equal(above.transform.position.x, arrow.transform.position.x, 2);
+		Assert.True(arrow.transform.position.x < x - 5);
+		above.StraightDamage(1);
+		Host.Step();
+		Assert.Equal("1", health.text);
+		above.StraightDamage(1);
+		Assert.True(Host.RunUntil(() => !arrow, 5));
 		Assert.True(Host.RunUntil(() => new[] { PlayScene.mainHall, PlayScene.pagoda, PlayScene.trainingHall }.Any(b => BuildingHealth(b) < 3), 30));
 		TempleUIITemReceiver hit = new[] { PlayScene.mainHall, PlayScene.pagoda, PlayScene.trainingHall }.First(b => BuildingHealth(b) < 3);
 		Host.Step();

@@ -1,5 +1,6 @@
-// Builds the Tutorial scene in code: its steps in order (the first shown), the next button, the
-// buildings the player practises on and the power managers the slash and power steps use.
+// Builds the Tutorial scene in code: its steps in order (the first shown), each with the buildings
+// it shows or the player practises on, the next button and the power managers the slash and power
+// steps use.
 using System.Collections.Generic;
 using StandIn;
 using UnityEngine;
@@ -14,6 +15,7 @@ static class TutorialScene
 	public static tk2dUIItem slashButton, summaryStart;
 	public static tk2dUIItem[] powerButtons;
 	public static Grid grid;
+	public static tk2dTextMesh spawnDirections, changeDirections;
 
 	static GameObject Gesture<T>(string name) where T : Gesture
 	{
@@ -52,6 +54,28 @@ static class TutorialScene
 		return button;
 	}
 
+	/// <summary>A step's own building, pressable: Tutorial moves every step to (270, 290), so the main hall
+	/// stands at (270, 480) and the others at (150, 300) and (390, 300), where the demos place their gestures.</summary>
+	static tk2dSprite Building(Tutorial step, int index)
+	{
+		float[][] places = { new float[] { 0, 190 }, new float[] { -120, 10 }, new float[] { 120, 10 } };
+		tk2dUIItem item = Make.Button("Building" + index, step.gameObject, places[index][0], places[index][1], 100, 100);
+		item.sendMessageTarget = item.gameObject;
+		item.SendMessageOnDownMethodName = "OnDown";
+		item.SendMessageOnReleaseMethodName = "OnRelease";
+		return item.GetComponent<tk2dSprite>();
+	}
+
+	/// <summary>A change step's main hall, with every ninja prefab and the selection its hold opens.</summary>
+	static ChangeNinjaInteraction MainHall(Tutorial step, GameObject selection)
+	{
+		ChangeNinjaInteraction hall = Building(step, 0).gameObject.AddComponent<ChangeNinjaInteraction>();
+		hall.b_isMainHall = true;
+		hall.g_ninjaSelectionMenu = selection;
+		PlayScene.NinjaPrefabs(hall);
+		return hall;
+	}
+
 	static T Step<T>(List<GameObject> list) where T : Tutorial
 	{
 		GameObject go = Make.Obj(typeof(T).Name, null);
@@ -76,26 +100,6 @@ static class TutorialScene
 			selectItems[i].ninjaToSpawn = (GlobalConfig.NINJA_TYPES)i;
 		}
 
-		buildings = new SpawnPlayerInteraction[3];
-		float[][] places = { new float[] { 270, 480 }, new float[] { 150, 300 }, new float[] { 390, 300 } };
-		for (int i = 0; i < 3; i++)
-		{
-			tk2dUIItem item = Make.Button("Building" + i, null, places[i][0], places[i][1], 100, 100);
-			item.sendMessageTarget = item.gameObject;
-			item.SendMessageOnDownMethodName = "OnDown";
-			item.SendMessageOnReleaseMethodName = "OnRelease";
-			buildings[i] = item.gameObject.AddComponent<SpawnPlayerInteraction>();
-			buildings[i].tutorialNinjaPrefab = tutorialNinja;
-		}
-		ChangeNinjaInteraction change = buildings[0].gameObject.AddComponent<ChangeNinjaInteraction>();
-		change.interaction = true;
-		change.b_isMainHall = true;
-		change.g_ninjaSelectionMenu = selection;
-		change.g_prefab_basic = PlayScene.prefabs[GlobalConfig.NINJA_TYPES.Basic];
-		change.g_prefab_katana = PlayScene.prefabs[GlobalConfig.NINJA_TYPES.Katana];
-		foreach (NinjaSelectUIItemReceiver item in selectItems) item.ninjaSpawner = change;
-		tk2dSprite[] buildingSprites = { buildings[0].GetComponent<tk2dSprite>(), buildings[1].GetComponent<tk2dSprite>(), buildings[2].GetComponent<tk2dSprite>() };
-
 		TutorialPowerManager powers = Manager(null);
 		ShowHidePowers showHide = powers.gameObject.AddComponent<ShowHidePowers>();
 		powerButtons = new[] { PowerButton(powers, 0, 100), PowerButton(powers, 1, 200), PowerButton(powers, 2, 300) };
@@ -113,23 +117,37 @@ static class TutorialScene
 		TutorialSpawn spawn = Step<TutorialSpawn>(list);
 		spawn.gesturePrefab = Gesture<SpawnGesture>("SpawnGesture");
 		spawn.gesturePrefab.GetComponent<SpawnGesture>().ninjaPrefab = tutorialNinja;
-		spawn.buildings = buildingSprites;
+		spawn.buildings = new[] { Building(spawn, 0), Building(spawn, 1), Building(spawn, 2) };
+		spawnDirections = Make.Text("Directions", spawn.gameObject);
+		spawnDirections.gameObject.AddComponent<SpawnDirections>();
 		TutorialPlayerSpawn playerSpawn = Step<TutorialPlayerSpawn>(list);
-		playerSpawn.buildings = buildingSprites;
+		playerSpawn.buildings = new[] { Building(playerSpawn, 0), Building(playerSpawn, 1), Building(playerSpawn, 2) };
+		buildings = new SpawnPlayerInteraction[3];
+		for (int i = 0; i < 3; i++)
+		{
+			buildings[i] = playerSpawn.buildings[i].gameObject.AddComponent<SpawnPlayerInteraction>();
+			buildings[i].tutorialNinjaPrefab = tutorialNinja;
+		}
 		TutorialChangeNinja changeDemo = Step<TutorialChangeNinja>(list);
 		changeDemo.gesturePrefab = Gesture<ChangeNinjaGesture>("ChangeGesture");
 		changeDemo.gesturePrefab.GetComponent<ChangeNinjaGesture>().holdTimePrefab = Host.Prefab("HoldTime");
 		changeDemo.gesturePrefab.GetComponent<ChangeNinjaGesture>().ninjaPrefab = tutorialNinja;
-		changeDemo.building = buildings[0].gameObject;
+		changeDemo.building = MainHall(changeDemo, selection).gameObject;
 		changeDemo.ninjaSelectionObject = selection;
-		Step<TutorialPlayerChange>(list).buildings = new[] { buildingSprites[0] };
+		changeDirections = Make.Text("Directions", changeDemo.gameObject);
+		changeDirections.gameObject.AddComponent<ChangeDirections>();
+		TutorialPlayerChange playerChange = Step<TutorialPlayerChange>(list);
+		ChangeNinjaInteraction change = MainHall(playerChange, selection);
+		change.interaction = true;
+		playerChange.buildings = new[] { change.GetComponent<tk2dSprite>() };
+		foreach (NinjaSelectUIItemReceiver item in selectItems) item.ninjaSpawner = change;
 
 		TutorialShowSlash showSlash = Step<TutorialShowSlash>(list);
 		showSlash.pressGesture = Gesture<PressGesture>("PressGesture");
-		showSlash.gesturePos = Make.Obj("GesturePos", showSlash.gameObject, 270, 700).transform;
+		showSlash.gesturePos = Make.Obj("GesturePos", showSlash.gameObject, 30, 300).transform;
 		TutorialSlashPower demoSlash = Make.Add<TutorialSlashPower>("DemoSlash", Manager(showSlash.gameObject).gameObject);
 		demoSlash.g_ninjaToSpawn = PlayScene.slasher;
-		grid = Make.Add<Grid>("Grid", showSlash.gameObject, 270, 750);
+		grid = Make.Add<Grid>("Grid", showSlash.gameObject, 0, 410);
 		Make.Box(grid.gameObject, 150, 150);
 		grid.spaceing = 50;
 		grid.nodeNumber = 5;

@@ -13,6 +13,18 @@ public class TutorialTests
 		Host.Step();
 	}
 
+	/// <summary>Steps for that long; the texts shown in turn, blanks left out.</summary>
+	static string[] Shows(tk2dTextMesh text, float seconds)
+	{
+		var shown = new System.Collections.Generic.List<string>();
+		for (float t = 0; t < seconds; t += Host.Frame)
+		{
+			Host.Step();
+			if (text.text.Trim() != "" && (shown.Count == 0 || shown[shown.Count - 1] != text.text)) shown.Add(text.text);
+		}
+		return shown.ToArray();
+	}
+
 	static void StartFromTheMenu()
 	{
 		Host.Click(MenuScene.scroll.mainMenu.start);
@@ -27,31 +39,46 @@ public class TutorialTests
 	{
 		StartFromTheMenu();
 		Assert.Equal(0, Shown());
-		for (int i = 1; i <= 6; i++) { Next(); Assert.Equal(i, Shown()); }
+		for (int i = 1; i <= 5; i++) { Next(); Assert.Equal(i, Shown()); }
+		Assert.Equal(new[] { "Press", "Drag", "Release" }, Shows(TutorialScene.spawnDirections, 2));
+		Next();
 
+		Assert.Equal(6, Shown());
 		Assert.False(TutorialScene.next.enabled);
 		Next();
 		Assert.Equal(6, Shown());
+		int sent = Object.FindObjectsOfType(typeof(Ninja)).Length;
 		for (int b = 0; b < 3; b++)
 		{
 			PlayTests.Flick(TutorialScene.buildings[b].transform.position, new Vector2(0, 1));
+			Host.Step();
+			Assert.Equal(sent + b + 1, Object.FindObjectsOfType(typeof(Ninja)).Length);
 			Assert.Equal(b == 2, TutorialScene.next.enabled);
 		}
+		Arrow arrow = ((Arrow[])Object.FindObjectsOfType(typeof(Arrow))).First(a => a.target.GetComponent<TutorialNinja>());
+		Assert.Contains(arrow.GetComponentInChildren<tk2dTextMesh>().text, new[] { "1", "2", "3" });
 		Next();
-		Host.Run(3);
+
+		Assert.Equal(7, Shown());
+		((ChangeNinjaGesture)Object.FindObjectOfType(typeof(ChangeNinjaGesture))).ninjaTarget = TutorialScene.selectItems[2].gameObject;
+		Assert.Equal(new[] { "Press and Hold", "Move To a Image", "Release", "Press", "Drag", "Release" }, Shows(TutorialScene.changeDirections, 5).Take(6));
+		Assert.Single(Object.FindObjectsOfType(typeof(Tessen)));
 		Next();
 
 		Assert.Equal(8, Shown());
+		Host.Step();
+		Assert.False(TutorialScene.next.enabled);
 		Host.PointerDown(TutorialScene.buildings[0].transform.position);
 		Host.Run(0.6f);
-		Host.PointerMove(TutorialScene.selectItems[1].transform.position);
+		Host.PointerMove(TutorialScene.selectItems[2].transform.position);
 		Host.Step();
 		Host.PointerUp();
 		Host.Run(0.1f);
+		Assert.False(TutorialScene.next.enabled);
 		PlayTests.Flick(TutorialScene.buildings[0].transform.position, new Vector2(0, 1));
 		Host.Step();
-		Assert.Equal(GlobalConfig.NINJA_TYPES.Katana, GlobalConfig.GC_Spawn_Type);
-		Assert.NotEmpty(Object.FindObjectsOfType(typeof(Katana)));
+		Assert.Equal(GlobalConfig.NINJA_TYPES.Tessen, GlobalConfig.GC_Spawn_Type);
+		Assert.Single(Object.FindObjectsOfType(typeof(Tessen)));
 		Assert.True(TutorialScene.next.enabled);
 		Next();
 

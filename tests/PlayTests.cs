@@ -63,9 +63,11 @@ public class PlayTests
 		tk2dTextMesh wave = PlayScene.spawner.waveTextObject.GetComponent<tk2dTextMesh>();
 		Assert.Equal("Wave\n1", wave.text);
 		Host.Run(2);
-		Assert.NotEmpty(Enemies());
+		List<Ninja> walking = Enemies();
+		Assert.NotEmpty(walking);
+		Host.Step();
 		Arrow[] arrows = (Arrow[])Object.FindObjectsOfType(typeof(Arrow));
-		Assert.All(Enemies().Where(e => !(e is Thief)), e => Assert.Contains(arrows, a => a.target == e.gameObject));
+		Assert.All(walking.Where(e => e && !(e is Thief)), e => Assert.Contains(arrows, a => a.target == e.gameObject));
 
 		Ninja above = Enemy(400, 1300, 2);
 		Host.Step();
@@ -85,11 +87,18 @@ public class PlayTests
 		Assert.Equal("1", health.text);
 		above.StraightDamage(1);
 		Assert.True(Host.RunUntil(() => !arrow, 5));
-		Assert.True(Host.RunUntil(() => new[] { PlayScene.mainHall, PlayScene.pagoda, PlayScene.trainingHall }.Any(b => BuildingHealth(b) < 3), 30));
-		TempleUIITemReceiver hit = new[] { PlayScene.mainHall, PlayScene.pagoda, PlayScene.trainingHall }.First(b => BuildingHealth(b) < 3);
+		// The second wave's text shows for a second between waves, before or after the first hit.
+		bool secondWave = false;
+		TempleUIITemReceiver[] buildings = { PlayScene.mainHall, PlayScene.pagoda, PlayScene.trainingHall };
+		Assert.True(Host.RunUntil(() =>
+		{
+			secondWave |= PlayScene.spawner.waveTextObject != null && PlayScene.spawner.waveTextObject.GetComponent<WaveIndicator>().waveCount == 2;
+			return buildings.Any(b => BuildingHealth(b) < 3);
+		}, 30));
+		TempleUIITemReceiver hit = buildings.First(b => BuildingHealth(b) < 3);
 		Host.Step();
 		Assert.EndsWith("_2Health", hit.GetComponent<tk2dSprite>().CurrentSprite.name);
-		Assert.True(Host.RunUntil(() => PlayScene.spawner.waveTextObject != null && PlayScene.spawner.waveTextObject.GetComponent<WaveIndicator>().waveCount == 2, 30));
+		Assert.True(secondWave || Host.RunUntil(() => PlayScene.spawner.waveTextObject != null && PlayScene.spawner.waveTextObject.GetComponent<WaveIndicator>().waveCount == 2, 30));
 	}
 
 	[Fact]

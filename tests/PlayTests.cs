@@ -88,17 +88,18 @@ public class PlayTests
 		above.StraightDamage(1);
 		Assert.True(Host.RunUntil(() => !arrow, 5));
 		// The second wave's text shows for a second between waves, before or after the first hit.
+		System.Func<bool> secondWaveShown = () => PlayScene.spawner.waveTextObject != null && PlayScene.spawner.waveTextObject.GetComponent<WaveIndicator>().waveCount == 2;
 		bool secondWave = false;
 		TempleUIITemReceiver[] buildings = { PlayScene.mainHall, PlayScene.pagoda, PlayScene.trainingHall };
 		Assert.True(Host.RunUntil(() =>
 		{
-			secondWave |= PlayScene.spawner.waveTextObject != null && PlayScene.spawner.waveTextObject.GetComponent<WaveIndicator>().waveCount == 2;
+			secondWave |= secondWaveShown();
 			return buildings.Any(b => BuildingHealth(b) < 3);
 		}, 30));
 		TempleUIITemReceiver hit = buildings.First(b => BuildingHealth(b) < 3);
 		Host.Step();
 		Assert.EndsWith("_2Health", hit.GetComponent<tk2dSprite>().CurrentSprite.name);
-		Assert.True(secondWave || Host.RunUntil(() => PlayScene.spawner.waveTextObject != null && PlayScene.spawner.waveTextObject.GetComponent<WaveIndicator>().waveCount == 2, 30));
+		Assert.True(secondWave || Host.RunUntil(secondWaveShown, 30));
 	}
 
 	[Fact]

@@ -58,7 +58,7 @@ public class Prompt : MonoBehaviour {
                         {
                             int i = container.contentID - 100;
                             totalCost = container.cost * amount;
-                            priceText.text = "X" + (container.cost * amount).ToString();
+                            priceText.text = "X" + totalCost.ToString();
                             priceText.Commit();
 
                         }
@@ -124,9 +124,9 @@ public class Prompt : MonoBehaviour {
         {
             priceText.transform.parent.gameObject.SetActive(true);
         }
-        priceText.text = "X" + container.cost.ToString();
-        priceText.Commit();
         totalCost = container.cost;
+        priceText.text = "X" + totalCost.ToString();
+        priceText.Commit();
 
         if (confirmText.gameObject.activeSelf)
         {

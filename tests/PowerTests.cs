@@ -81,4 +81,26 @@ public class PowerTests
 		Host.Run(0.5f);
 		Assert.NotEqual(frozen, elsewhere.transform.position);
 	}
+
+	[Fact]
+	public void SlashTimeWarpWithNoPathOrATwoPointPathEndsWithoutANinja()
+	{
+		PlayTests.Play();
+		Wrapper.Instance.unlockedPowers[2] = 2;
+		Host.Step();
+		int logged = Host.Log.Count;
+		Host.Click(Button(2));
+		Assert.True(Host.RunUntil(() => PlayScene.powers.b_doneSlashTimewarp, 5));
+		Host.Step();
+
+		Host.Click(Button(2));
+		Host.PointerDown(new Vector2(300, 600));
+		Host.Step();
+		Host.Step();
+		Host.PointerUp();
+		Assert.True(Host.RunUntil(() => PlayScene.powers.b_doneSlashTimewarp, 5));
+		Host.Step();
+		Assert.DoesNotContain(Host.Log.Skip(logged), l => l.StartsWith("Exception: "));
+		Assert.Equal(0, Wrapper.Instance.unlockedPowers[2]);
+	}
 }

@@ -88,6 +88,11 @@ public class TutorialTests
 
 		Assert.Equal(10, Shown());
 		Assert.False(TutorialScene.next.enabled);
+		int logged = Host.Log.Count;
+		Host.Click(TutorialScene.slashButton);
+		Host.Run(2);
+		Assert.DoesNotContain(Host.Log.Skip(logged), l => l.StartsWith("Exception: "));
+		Assert.False(TutorialScene.next.enabled);
 		Host.Click(TutorialScene.slashButton);
 		Host.PointerDown(new Vector2(480, 650));
 		for (int i = 0; i < 30; i++) { Host.PointerMove(new Vector2(480 - 5 * i, 650 + 5 * i)); Host.Step(); }

@@ -73,7 +73,10 @@ public class SlashTimeWarpManager : MonoBehaviour {
 			else
 			{
 				CreateSeeker();
-				FollowPath();
+				if(b_started)
+				{
+					FollowPath();
+				}
 			}
 		}
 	}
@@ -105,7 +108,7 @@ public class SlashTimeWarpManager : MonoBehaviour {
 	{
 		if(b_new)
 		{
-			if(v_pos.Count > 0)
+			if(v_pos.Count > 2)
 			{
 				v_pos.RemoveRange(0,1);
 				g_ninjaSpawned = (GameObject)Instantiate(g_ninjaToSpawn, v_pos[i_tracepos], Quaternion.identity);

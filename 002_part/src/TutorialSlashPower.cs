@@ -31,7 +31,9 @@ public class TutorialSlashPower : SlashTimeWarpManager {
 			} else {
 				
 				CreateSeeker();
-				FollowPath();
+				if (b_started) {
+					FollowPath();
+				}
 			}		
 			
 		} else {

@@ -47,6 +47,12 @@ public class SocialTests : IDisposable
 		Assert.True(FacebookImage.image);
 		Assert.Same(MenuScene.picture.transform, FacebookImage.image.transform.parent);
 		Assert.True(MenuScene.picture.transform.GetChild(0).gameObject.activeSelf);
+
+		File.WriteAllText(Environment.GetEnvironmentVariable("FACEBOOK_PROFILE_FILE"),
+			"{\"id\": \"10\", \"first_name\": \"Ann\", \"friends\": {\"data\": [{\"id\": \"13\", \"first_name\": \"Dee\", \"last_name\": \"Ko\"}]}}");
+		FacebookItem.Instance.Login();
+		Assert.Equal(new[] { "Dee" }, FacebookItem.Instance.friendsList.Select(f => f["first_name"]));
+		Assert.Equal(new[] { "13" }, FacebookItem.Instance.friendsProfilePicture.Select(p => p.name));
 	}
 
 	[Fact]
@@ -61,6 +67,23 @@ public class SocialTests : IDisposable
 	}
 
 	[Fact]
+	public void SignInButtonAnswersOnceAfterTheConnectionComesBackAndNotOnceDisabled()
+	{
+		Menu(Wrapper.InternetConnection.Disconnected);
+		Wrapper.Instance.connection = Wrapper.InternetConnection.Connected;
+		Host.Step();
+		Wrapper.Instance.connection = Wrapper.InternetConnection.Disconnected;
+		Host.Step();
+		Wrapper.Instance.connection = Wrapper.InternetConnection.Connected;
+		Host.Step();
+		Assert.True(MenuScene.signIn.transform.GetChild(0).gameObject.activeSelf);
+		MenuScene.signIn.GetComponent<Initialize>().enabled = false;
+		Host.Click(MenuScene.signIn);
+		Host.Step();
+		Assert.False(MenuScene.facebookPrompt.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void SignInWithoutAProfileLeavesNobodySignedIn()
 	{
 		Environment.SetEnvironmentVariable("FACEBOOK_PROFILE_FILE", null);
@@ -71,6 +94,7 @@ public class SocialTests : IDisposable
 		Host.Step();
 		Assert.False(FB.IsLoggedIn);
 		Assert.False(FacebookImage.image);
+		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception: "));
 	}
 
 	static void OpenInApp()

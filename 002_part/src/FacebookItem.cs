@@ -97,11 +97,18 @@ public class FacebookItem : MonoBehaviour {
 
     void APICallback(FBResult result) {
 
+        if (result.Error != null) {
+            Debug.LogError(result.Error);
+            return;
+        }
+
         profile = MethodLibrary.DeserializeJSONProfile(result.Text);
         
         userName = profile["first_name"];
   
         friends = MethodLibrary.DeserializeJSONFriends(result.Text);
+        friendsList.Clear();
+        friendsProfilePicture.Clear();
 
 
         for (int i = 0; i < 20 && i < friends.Count; i++) {

@@ -25,6 +25,7 @@ public class Initialize : MonoBehaviour
                     button = MethodLibrary.FindUIItem(gameObject);
                 }
 
+                button.OnClick -= logIn;
                 button.OnClick += logIn;
             }
         }

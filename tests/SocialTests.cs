@@ -203,10 +203,19 @@ public class SocialTests : IDisposable
 	public void ShareSendsAFeedPostWithTheScoreAndTheModeName()
 	{
 		GameOver(signIn: true);
+		int earned = PlayScene.score.DisciplineEarned;
 		Host.Click(PlayScene.share.GetComponent<tk2dUIItem>());
 		Host.Step();
 		Host.Click(PlayScene.sharePrompt.promptConfirm);
 		Assert.Contains(Host.Log, l => l.StartsWith("FB.Feed") && l.Contains("I got 300 points in Surrounded!"));
+		Assert.Equal(earned + ScoreController.DISCIPLINE_BONUS, PlayScene.score.DisciplineEarned);
+		Assert.InRange(KeyLibrary.Instance.LoadShareDate(), DateTime.Now.AddHours(23.9), DateTime.Now.AddHours(24));
+
+		Host.Click(PlayScene.share.GetComponent<tk2dUIItem>());
+		Host.Step();
+		Assert.True(PlayScene.sharePrompt.cooldownText.gameObject.activeSelf);
+		Host.Click(PlayScene.sharePrompt.promptConfirm);
+		Assert.Equal(earned + ScoreController.DISCIPLINE_BONUS, PlayScene.score.DisciplineEarned);
 	}
 
 	[Fact]

@@ -126,6 +126,10 @@ public class SharePrompt : MonoBehaviour {
                     linkName: "Ninja Flick",
                     link:"https://community.example/ninja-flick",
                     linkDescription: " I got " + ScoreController.Instance.CurrentScore + " points in " + GetLevelName() + "! Can you beat that!");
+                    if (Wrapper.Instance.CheckShareDay(true))
+                    {
+                        ScoreController.Instance.AddBonusDiscipline();
+                    }
                     break;
                 case ShareState.Inivte:
                     FB.AppRequest(message: "Try to beat my score of " + ScoreController.Instance.CurrentScore + " in Ninja Flick!", title: "Play Ninja Flick.");

@@ -82,6 +82,9 @@ public class RulesTests
 			PlayScene.score.CalculateDisciplineEarned();
 			Assert.Equal(earned, PlayScene.score.DisciplineEarned);
 		}
+		PlayScene.score.AddBonusDiscipline();
+		PlayScene.score.AddScore(1);
+		Assert.Equal(1 + ScoreController.DISCIPLINE_BONUS, PlayScene.score.DisciplineEarned);
 	}
 
 	[Fact]

@@ -19,6 +19,7 @@ public class ScoreController : MonoBehaviour
     // Power count needed for watchout
     int[] powerCount = new int[3];
     int disciplineEarned = 1;
+    int bonusDiscipline = 0;
 
     int highScore = 0; // player's high score
     int currentScore = 0; // current score
@@ -310,7 +311,7 @@ public class ScoreController : MonoBehaviour
             earn = 1;
         }
 
-        disciplineEarned = earn;
+        disciplineEarned = earn + bonusDiscipline;
     }
 
     public int CalculateScore(int healthValue)
@@ -328,6 +329,7 @@ public class ScoreController : MonoBehaviour
 
     public void AddBonusDiscipline()
     {
+        bonusDiscipline += DISCIPLINE_BONUS;
         DisciplineEarned += DISCIPLINE_BONUS;
     }
 }

@@ -36,13 +36,18 @@ public class DevAidTests
 		Host.PointerUp();
 		Assert.Contains("Target", Host.Log);
 
-		Host.Key(KeyCode.UpArrow, true);
-		Host.Key(KeyCode.RightArrow, true);
-		Host.Run(0.06f);
-		Host.Key(KeyCode.UpArrow, false);
-		Host.Key(KeyCode.RightArrow, false);
-		Host.Step();
-		Assert.Equal(new Vector3(25, 25, 0), look.transform.position);
+		foreach (float frame in new[] { Host.Frame, Host.Frame / 2 })
+		{
+			Vector3 from = look.transform.position;
+			Host.Key(KeyCode.UpArrow, true);
+			Host.Key(KeyCode.RightArrow, true);
+			for (float t = 0; t < 0.059f; t += frame) Host.Step(frame);
+			Host.Key(KeyCode.UpArrow, false);
+			Host.Key(KeyCode.RightArrow, false);
+			Host.Step();
+			Assert.Equal(18, look.transform.position.x - from.x, 3);
+			Assert.Equal(18, look.transform.position.y - from.y, 3);
+		}
 	}
 
 	[Fact]
@@ -79,6 +84,11 @@ public class DevAidTests
 		Assert.Equal(0.9f, smallest, 3);
 		Host.Run(2.9f);
 		Assert.InRange(pulse.transform.localScale.x, 0.99f, 1f);
+		pulse.gameObject.SetActive(false);
+		Host.Step();
+		pulse.gameObject.SetActive(true);
+		Host.Run(1);
+		Assert.InRange(pulse.transform.localScale.x, 0.9f, 0.98f);
 	}
 
 	class Receiver : MonoBehaviour

@@ -11,7 +11,8 @@ public class Look : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		float speed = 5f;
+		// 5 a frame at 60 frames a second, the same distance a second at any frame rate.
+		float speed = 300f * Time.deltaTime;
 		if (Input.GetKey(KeyCode.UpArrow))
 		{
 			transform.position += new Vector3(0f, speed, 0f);

@@ -28,6 +28,7 @@ public class Pulse : MonoBehaviour
 	void OnDisable()
 	{
 		StopCoroutine("ScaleTween");            
+		internalTweenInProgress = false;
 	}
 	
 	void OnDestroy()

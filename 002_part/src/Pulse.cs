@@ -46,7 +46,7 @@ public class Pulse : MonoBehaviour
 				tweenStartingScale = transform.localScale;
 				StartCoroutine(ScaleTween());
 				// The flag is set only after StartCoroutine returns, but the coroutine clears it
-				// only when it ends, so two tweens never overlap.
+				// only when it ends, and OnDisable only as it stops it, so two tweens never overlap.
 				internalTweenInProgress = true;
 			}
 		}

@@ -44,6 +44,7 @@ public class Katana : Ninja {
         gameObject.layer = 0;
         b_HitTookHit = true;
         slash = true;
+        progress = 0;
     }
 
     public override void PlayAttackAnimation()

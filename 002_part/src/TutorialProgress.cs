@@ -65,6 +65,7 @@ public class TutorialProgress : MonoBehaviour
 		else 
 		{
 			FindComponents();	
+			Activity(value);
 		}
 	}
 

@@ -142,7 +142,7 @@ public class ChangeNinjaInteraction : TempleUIITemReceiver {
 	
     public GameObject GetSpawnNinja(GlobalConfig.NINJA_TYPES GC_NT_Ninja)
     {
-        GameObject temp = new GameObject();
+        GameObject temp = null;
 		// Set the ninja spawn difference for TempleUIItemOptions
 		switch (GC_NT_Ninja) {
             case GlobalConfig.NINJA_TYPES.Basic:

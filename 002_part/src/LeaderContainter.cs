@@ -116,6 +116,8 @@ public class LeaderContainter : MonoBehaviour {
                     content.SetActive(true);
                     noInternet.SetActive(false);
                     pulled = false;
+                    if (server != null)
+                        Destroy(server.gameObject);
                     GameObject g = (GameObject)Instantiate(serverPrefab, Vector3.zero, Quaternion.identity);
                     server = g.GetComponent<NFWebConnector>();
                     switch (mode)

@@ -57,7 +57,7 @@ public class NFWebConnector : MonoBehaviour {
 
             _rc = int.Parse(data[0]);//-1 or 1, if -1: Denotes an error, 1: Denotes success
             if (_rc == 1) {
-                for (int i = 0; i < data.Length && i < 10; i += 2) {
+                for (int i = 0; i + 2 < data.Length && i < 10; i += 2) {
                     int next = i + 1;
                     int nexttonext = next + 1;
 

@@ -286,7 +286,7 @@ public class Ninja : MonoBehaviour {
             Vector3 slashPosition = new Vector3(pos.x, pos.y, GlobalConfig.GC_Effects_PosZ);
             GameObject slash = (GameObject)Instantiate(slashEffect, slashPosition, transform.rotation);
             slash.transform.parent = ninjaLayer.transform;
-            transform.eulerAngles += Quaternion.Euler(new Vector3(0, 0, Random.Range(-15, 16))).eulerAngles;
+            slash.transform.eulerAngles += Quaternion.Euler(new Vector3(0, 0, Random.Range(-15, 16))).eulerAngles;
 
             slash.GetComponent<Slash>().slashDirection = direction;
         }

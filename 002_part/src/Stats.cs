@@ -66,7 +66,7 @@ public class Stats : MenuBehaviour {
 
 	public void Arrange(){
 		for(int i=0; i<statText.Length; i++){
-			statText[i].transform.localPosition = new Vector3(0, (-textSpread*i) - 50, -statText[i].transform.localPosition.z);
+			statText[i].transform.localPosition = new Vector3(0, (-textSpread*i) - 50, statText[i].transform.localPosition.z);
 		}
 		int heightBuffer = (int)statText[statText.Length-1].transform.localPosition.y - sectionSpread;
 		for(int i=0; i<statObjectNinjas.Length; i++){

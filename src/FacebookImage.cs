@@ -19,7 +19,7 @@ public class FacebookImage : MonoBehaviour
 	public tk2dSpriteCollectionSize size = new tk2dSpriteCollectionSize();
 	tk2dSprite[] borders = new tk2dSprite[2];
 	Vector2 boardersImageSize = new Vector2(150, 106);
-	float testTemp = 0;
+	float textureWaitTime = 0;
 
 	void Start () 
 	{
@@ -51,13 +51,13 @@ public class FacebookImage : MonoBehaviour
 		{
 			if(image == null)
 			{
-				Debug.Log(testTemp);
+				Debug.Log(textureWaitTime);
 				if(FacebookItem.UserTexture == null)
 					FacebookItem.Instance.MyPictureAPICall();
 				else
 				{
-					testTemp+=Time.deltaTime;
-					if(testTemp > 5)
+					textureWaitTime+=Time.deltaTime;
+					if(textureWaitTime > 5)
 					Display(FacebookItem.UserTexture);
 				}
 			}

@@ -104,36 +104,36 @@ public class MethodLibrary : MonoBehaviour {
 		// A reply that isn't a JSON object leaves responseObject null, and TryGetValue then
 		// throws.
 		var responseObject = Json.Deserialize(response) as Dictionary<string, object>; 
-		object nameH; 
-		var dict = new Dictionary<string, string>(); 
-		if (responseObject.TryGetValue ("first_name", out nameH)) { 
-			dict ["first_name"] = (string)nameH; 
+		object firstName; 
+		var profile = new Dictionary<string, string>(); 
+		if (responseObject.TryGetValue ("first_name", out firstName)) { 
+			profile ["first_name"] = (string)firstName; 
 		} 
-		return dict; 
+		return profile; 
 	}
 	
 	public static List<object> DeserializeJSONFriends(string response) { 
 		var responseObject = Json.Deserialize(response) as Dictionary<string, object>; 
-		object obj = 0; 
-		var imes = new List<object> (); 
-		if (responseObject.TryGetValue ("friends", out obj)) { 
+		object friendsObject = 0; 
+		var friends = new List<object> (); 
+		if (responseObject.TryGetValue ("friends", out friendsObject)) { 
 			// Expects friends to map to an object whose data entry is a list; any other shape
 			// makes the casts throw.
-			imes = (List<object>)(((Dictionary<string, object>)obj) ["data"]); 
+			friends = (List<object>)(((Dictionary<string, object>)friendsObject) ["data"]); 
 		} 
-		return imes; 
+		return friends; 
 	}
 	
 	public static List<object> DeserializeScores(string response) { 
 		var responseObject = Json.Deserialize(response) as Dictionary<string, object>; 
-		object obj2 = 0; 
-		var imes2 = new List<object> (); 
+		object data = 0; 
+		var scores = new List<object> (); 
 		// Scores are read from the top-level data list, and the result stays empty when that key
 		// is absent.
-		if (responseObject.TryGetValue ("data", out obj2)) { 
-			imes2 = (List<object>)obj2; 
+		if (responseObject.TryGetValue ("data", out data)) { 
+			scores = (List<object>)data; 
 		} 
-		return imes2; 
+		return scores; 
 	}
 	
 	public static string GetPictureURL(string facebookID, int? width = null, int? height = null, string type = null) { 
@@ -151,22 +151,22 @@ public class MethodLibrary : MonoBehaviour {
 	
 	public static Dictionary<string, string> DeserializeJSONPermissions(string response) { 
 		var responseObject = Json.Deserialize(response) as Dictionary<string, object>; 
-		object obj = 0; 
-		var dict = new Dictionary<string, string> (); 
-		if (responseObject.TryGetValue ("publish_actions", out obj)) { 
+		object publishActions = 0; 
+		var permissions = new Dictionary<string, string> (); 
+		if (responseObject.TryGetValue ("publish_actions", out publishActions)) { 
 		} 
-		return dict; 
+		return permissions; 
 	}
 	
 	public static Dictionary<string, string> GetFriend(List<object> friends, int index) { 
 		// The item must be a dictionary holding id, first_name and last_name; a missing key or an
 		// index outside the list throws.
-		var dict2 = (Dictionary<string, object>)friends[index]; 
-		var obj2 = new Dictionary<string, string> (); 
-		obj2["id"] = (string)dict2["id"];		
-		obj2["first_name"] = (string)dict2["first_name"]; 
-		obj2["last_name"] = (string)dict2["last_name"]; 
-		return obj2; 
+		var entry = (Dictionary<string, object>)friends[index]; 
+		var friend = new Dictionary<string, string> (); 
+		friend["id"] = (string)entry["id"];		
+		friend["first_name"] = (string)entry["first_name"]; 
+		friend["last_name"] = (string)entry["last_name"]; 
+		return friend; 
 	}
 	
 	public static tk2dUIItem FindUIItem(GameObject owner)

@@ -58,13 +58,13 @@ public class NFWebConnector : MonoBehaviour {
             _rc = int.Parse(data[0]);//-1 or 1, if -1: Denotes an error, 1: Denotes success
             if (_rc == 1) {
                 for (int i = 0; i + 2 < data.Length && i < 10; i += 2) {
-                    int next = i + 1;
-                    int nexttonext = next + 1;
+                    int rankIndex = i + 1;
+                    int scoreIndex = rankIndex + 1;
 
                     int j = i / 2;
 
-                    Rank[j] = int.Parse(data[next]);
-                    Highscores[j] = int.Parse(data[nexttonext]);
+                    Rank[j] = int.Parse(data[rankIndex]);
+                    Highscores[j] = int.Parse(data[scoreIndex]);
                 }
             }
         }

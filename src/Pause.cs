@@ -297,10 +297,10 @@ public class Pause : MonoBehaviour {
 	
 	void tk2dAnimations(bool value)
 	{
-		tk2dSpriteAnimator[] sps = (tk2dSpriteAnimator[]) FindObjectsOfType(typeof(tk2dSpriteAnimator));
-		foreach (tk2dSpriteAnimator sp in sps)
+		tk2dSpriteAnimator[] animators = (tk2dSpriteAnimator[]) FindObjectsOfType(typeof(tk2dSpriteAnimator));
+		foreach (tk2dSpriteAnimator animator in animators)
 		{
-			sp.enabled = value;
+			animator.enabled = value;
 		}
 	}
 	

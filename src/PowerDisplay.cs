@@ -45,9 +45,9 @@ public class PowerDisplay : MonoBehaviour
     {
         time -= Time.deltaTime;
 
-        int min = (int)(time);
+        int seconds = (int)time;
 
-        text.text = min.ToString();
+        text.text = seconds.ToString();
         text.Commit();
 
         if (time < 0)

@@ -204,10 +204,10 @@ public class SpecialEffectsManager : MonoBehaviour {
 		}
 		if(!b_updated)
 		{
-			GameObject baby = (GameObject)Instantiate(powerDisplayPrefab, displayBasePos, Quaternion.identity);
-			baby.GetComponent<PowerDisplay>().Assign(displayTime, (int)state);
-			powerDisplays.Add(baby);
-			baby.transform.parent = powerDisplayParent.transform;
+			GameObject powerDisplay = (GameObject)Instantiate(powerDisplayPrefab, displayBasePos, Quaternion.identity);
+			powerDisplay.GetComponent<PowerDisplay>().Assign(displayTime, (int)state);
+			powerDisplays.Add(powerDisplay);
+			powerDisplay.transform.parent = powerDisplayParent.transform;
 		}
 	}
 	

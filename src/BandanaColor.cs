@@ -19,7 +19,7 @@ public class BandanaColor : BanadanaAnimator {
 
     internal void GetNinjaType()
     {
-        GlobalConfig.NINJA_TYPES type = (transform.parent.parent).GetComponent<SpawnNinjaSpine>().ninjaType;
+        GlobalConfig.NINJA_TYPES type = transform.parent.parent.GetComponent<SpawnNinjaSpine>().ninjaType;
         switch (type)
         {
             case GlobalConfig.NINJA_TYPES.Basic:

@@ -77,7 +77,7 @@ public class LoadManager : MonoBehaviour {
 	}
 	void Start() {
 		DontDestroyOnLoad(gameObject);
-		loadCoverIndex = (int)KeyLibrary.Instance.LoadLastSeason();
+		loadCoverIndex = KeyLibrary.Instance.LoadLastSeason();
 		levelName = Application.loadedLevelName;
 		// These positions are read before any tween moves the anchors, so they record the
 		// uncovered layout.

@@ -179,6 +179,6 @@ public class MethodLibrary : MonoBehaviour {
 	{
 		// A null texture yields null. Otherwise the sprite spans the whole texture with its anchor
 		// at the centre, halved with integer truncation, so a 101 by 64 texture gives (50, 32).
-		return texture == null ? null : tk2dBaseSprite.CreateFromTexture<tk2dSprite>(texture, size, new Rect(0.0f,0.0f,texture.width,texture.height), new Vector2 ((int)(texture.width/2), (int)(texture.height/2)));
+		return texture == null ? null : tk2dBaseSprite.CreateFromTexture<tk2dSprite>(texture, size, new Rect(0.0f,0.0f,texture.width,texture.height), new Vector2 (texture.width/2, texture.height/2));
 	}
 }

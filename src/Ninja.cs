@@ -120,7 +120,7 @@ public class Ninja : MonoBehaviour {
 
     public virtual void SetDirection(Vector2 _dir) {
         v_direction = _dir;
-        float angle = Mathf.Atan(  v_direction.y/v_direction.x  )*180/3.1415927f - F_ANGLE_CORRECTION;
+        float angle = Mathf.Atan(  v_direction.y/v_direction.x  )*180/Mathf.PI - F_ANGLE_CORRECTION;
 
         if(v_direction.x < 0)
             angle += 180;
@@ -130,7 +130,7 @@ public class Ninja : MonoBehaviour {
     }
 
     internal void LerpToDirection(Vector2 _dir) {
-        float angle = Mathf.Atan(  _dir.y/_dir.x  )*180/3.1415927f - F_ANGLE_CORRECTION;
+        float angle = Mathf.Atan(  _dir.y/_dir.x  )*180/Mathf.PI - F_ANGLE_CORRECTION;
         if (_dir.x < 0)
             angle += 180;
 

@@ -36,13 +36,13 @@ public class Stats : MenuBehaviour {
 		centerHighScore.text = Wrapper.Instance.highScore[0].ToString();
 		centerHighScore.Commit();
 
-		centerGamesPlayed.text = (Wrapper.Instance.gamesPlayed[0] + " Times").ToString();
+		centerGamesPlayed.text = Wrapper.Instance.gamesPlayed[0] + " Times";
 		centerGamesPlayed.Commit();
 
 		bottomHighScore.text = Wrapper.Instance.highScore[1].ToString();
 		bottomHighScore.Commit();
 
-		bottomGamesPlayed.text = (Wrapper.Instance.gamesPlayed[1] + " Times").ToString();
+		bottomGamesPlayed.text = Wrapper.Instance.gamesPlayed[1] + " Times";
 		bottomGamesPlayed.Commit();
 
 		totalKills.text = Wrapper.Instance.totalKills.ToString();
@@ -53,12 +53,12 @@ public class Stats : MenuBehaviour {
 
 
 		for(int i=0; i<ninjas.Length; i++){
-			ninjas[i].text = ("X " + Wrapper.Instance.ninjasUsed[i]).ToString();
+			ninjas[i].text = "X " + Wrapper.Instance.ninjasUsed[i];
 			ninjas[i].Commit();
 		}
 
 		for(int i=0; i<powers.Length; i++){
-			powers[i].text = ("X " + Wrapper.Instance.powersUsed[i]).ToString();
+			powers[i].text = "X " + Wrapper.Instance.powersUsed[i];
 			powers[i].Commit();
 		}
 

@@ -16,18 +16,16 @@ public class TestUnityScript : MonoBehaviour
     public virtual void Awake ()
     {
         positions = new Vector3[100];
-        for (var i = 0; i < (100); ++i)
+        for (var i = 0; i < positions.Length; ++i)
         {
-            // Assigns through a ref to each array slot.
-            ref var position = ref positions[i];
-            position = Vector3.zero;
+            positions[i] = Vector3.zero;
         }
     }
 
     public virtual void Update ()
     {
         var number = 2.3f;
-        number = number * (222);
+        number = number * 222;
     }
 
     public virtual void Main ()

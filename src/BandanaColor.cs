@@ -53,16 +53,16 @@ public class BandanaColor : BanadanaAnimator {
                 int level = GameObject.FindGameObjectWithTag("Global Wrapper").GetComponent<Wrapper>().CurrentLevel;
                 isEnemy = true;
                 switch(level) {
-                    case 0:
+                    case (int)Level.Summer:
                         clipStart = "E_SU";
                         break;
-                    case 1:
+                    case (int)Level.Spring:
                         clipStart = "E_SP";
                         break;
-                    case 2:
+                    case (int)Level.Fall:
                         clipStart = "E_F";
                         break;
-                    case 3:
+                    case (int)Level.Winter:
                         clipStart = "E_W";
                         break;
                     default:

@@ -44,7 +44,7 @@ public class LoadManager : MonoBehaviour {
 	private LoadState loadState;
 	
 	/// <summary>
-	/// Selects which entry of sprites is copied onto the anchors, and a value of 3 silences the
+	/// Selects which entry of sprites is copied onto the anchors, and Level.Winter silences the
 	/// cover sound. Start overwrites it with KeyLibrary's last season.
 	/// </summary>
 	private int loadCoverIndex = 1 ;
@@ -238,7 +238,7 @@ public class LoadManager : MonoBehaviour {
 	
 	public void Play_CoverSFX()
 	{
-		if(loadCoverIndex != 3)
+		if(loadCoverIndex != (int)Level.Winter)
 		{
 			// The integer overload excludes the upper bound, so one of five sounds, 0 to 4, is
 			// picked.

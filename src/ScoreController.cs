@@ -301,7 +301,7 @@ public class ScoreController : MonoBehaviour
 
         int earn = CurrentScore / 1000;
 
-        if (Wrapper.Instance.CurrentGameMode == 1)
+        if (Wrapper.Instance.CurrentGameMode == (int)GameMode.LastStand)
         {
             earn = (int)(earn * 0.66f);
         }

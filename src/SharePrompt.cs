@@ -56,7 +56,7 @@ public class SharePrompt : MonoBehaviour {
         itemDiscription.Commit();
 
         bonusText.gameObject.SetActive(true);
-        bonusText.text = "X" + 150;
+        bonusText.text = "X" + ScoreController.DISCIPLINE_BONUS;
         bonusText.Commit();
         cooldownText.gameObject.SetActive(false);
 

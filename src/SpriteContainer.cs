@@ -33,19 +33,19 @@ public class SpriteContainer : MonoBehaviour
 
         switch(seasonIndex)
         {
-            case 0:
+            case (int)Level.Summer:
                 currentGround = this.summerGround;
                 currentBackground = this.summerBackground;
             break;
-            case 1:
+            case (int)Level.Spring:
                 currentGround = this.springGround;
                 currentBackground = this.springBackground;
             break;
-            case 2:
+            case (int)Level.Fall:
                 currentGround = this.fallGround;
                 currentBackground = this.fallBackground;
             break;
-            case 3:
+            case (int)Level.Winter:
                 currentGround = this.winterGround;
                 currentBackground = this.winterBackground;
             break;

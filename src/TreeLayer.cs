@@ -20,16 +20,16 @@ public class TreeLayer : MonoBehaviour {
 		string newSprite = string.Empty;
 		int spriteNumeral = Random.Range(1, treeCount+1);
 		switch(currentSeason){
-		case 0:
+		case (int)Level.Summer:
 			newSprite = GetSummerName(spriteNumeral);
 			break;
-		case 1:
+		case (int)Level.Spring:
 			newSprite = GetSpringName(spriteNumeral);
 			break;
-		case 2:
+		case (int)Level.Fall:
 			newSprite = GetFallName(spriteNumeral);
 			break;
-		case 3:
+		case (int)Level.Winter:
 			newSprite = GetWinterName(spriteNumeral);
 			break;
 		}

@@ -4,7 +4,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs that talk to the game's server, here its stand-in on a free loopback port.</summary>
+/// <summary>The version check, the leaderboard and the test score, against the game server's stand-in on a free loopback port.</summary>
 public class OnlineTests : IDisposable
 {
 	readonly GameServer server;
